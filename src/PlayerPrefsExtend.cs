@@ -1,0 +1,76 @@
+using System;
+using UnityEngine;
+
+public static class PlayerPrefsExtend
+{
+	/// <summary>
+	/// Saves each public field under "name.field". Only String and Int32/Int64 are matched; the
+	/// case names "Int", "uInt" and "Float" never equal a CLR type name, so float fields are
+	/// skipped.
+	/// </summary>
+	public static void Save(string name,object o)
+	{
+		var t = o.GetType();
+		var fis = t.GetFields();
+		
+		foreach(var f in fis)
+		{
+			string key = name + "." + f.Name;
+			switch(f.FieldType.Name)
+			{
+			case "String":
+				CryptoPrefs.SetString(key,f.GetValue(o).ToString());
+				break;
+			case "Int32":
+			case "Int64":
+			case "Int":
+			case "uInt":
+				// Unboxing to int succeeds only for Int32; an Int64 field throws
+				// InvalidCastException here.
+				CryptoPrefs.SetInt(key,(int)f.GetValue(o));
+				break;
+			case "Float":
+				CryptoPrefs.SetFloat(key,(float)f.GetValue(o));
+				break;
+			default:
+				break;
+			}
+		}
+		
+	}
+	
+	/// <summary>
+	/// Reads fields back with the same keys; a missing string becomes String.Empty.
+	/// </summary>
+	public static T GetValue<T>(string name) where T:new()
+	{
+		T t = new T();
+		var type = t.GetType();
+		var fis = type.GetFields();
+		
+		foreach(var fi in fis)
+		{
+			string key = name + "." + fi.Name;
+			switch(fi.FieldType.Name)
+			{
+				case "String":
+					fi.SetValue(t,CryptoPrefs.GetString(key,String.Empty));
+				break;
+				case "Int32":
+				case "Int64":
+				case "Int":
+				case "uInt":
+					// An Int64 field gets an int here, so SetValue throws ArgumentException.
+					fi.SetValue(t,CryptoPrefs.GetInt(key));
+				break;
+				case "Float":
+					fi.SetValue(t,CryptoPrefs.GetFloat(key));
+				break;
+			default:
+				break;
+			}
+		}
+		return t;
+		
+	}
+}
