@@ -38,7 +38,7 @@ public class AudioController : MonoBehaviour {
 		this.GameSound.Stop ();
 	}
 
-	public void PlayGameSound(int id,float staytime,bool isloop = false){
+	public void PlayGameSound(int id,float staytime = 5f,bool isloop = false){
 		// Each call spawns a new "GameSound" instance under GameMusic, so these sounds overlap
 		// instead of cutting each other off.
 		GameObject gamesoud = Instantiate(Resources.Load("GameSound")) as GameObject;

@@ -1,4 +1,3 @@
-using Assets.Tasks;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -107,7 +107,7 @@ public class loading : MonoBehaviour
 		//更多游戏
 		public void MoreGame ()
 		{
-				((UI_root).GetComponent<LoadAudioController> ().PlaySound (1, false));
+				(UI_root).GetComponent<LoadAudioController> ().PlaySound (1, false);
 				AndroidJavaObject myObject = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity");  
 				myObject.Call ("More");
 		}
@@ -131,7 +131,7 @@ public class loading : MonoBehaviour
 				if (IsStart)
 						return;
 				IsStart = true;
-				((UI_root).GetComponent<LoadAudioController> ().PlaySound (0, false));
+				(UI_root).GetComponent<LoadAudioController> ().PlaySound (0, false);
 				// Keeps the menu music object alive through the scene load that starttonext may
 				// start.
 				Object.DontDestroyOnLoad (GameObject.Find ("GameMusic"));
@@ -258,7 +258,7 @@ public class loading : MonoBehaviour
 				CryptoPrefs.SetInt ("cat1_magic_count", 2);
 
 				IsSelect = true;
-				((UI_root).GetComponent<LoadAudioController> ().PlaySound (1, false));
+				(UI_root).GetComponent<LoadAudioController> ().PlaySound (1, false);
 				if (CryptoPrefs.GetInt ("Game_AD", 0) == 0) {
 						AndroidJavaObject myObject = new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity");  
 						myObject.Call ("showBannerAD");
@@ -338,7 +338,7 @@ public class loading : MonoBehaviour
 						UI_root.Find ("Start/Musicc").gameObject.SetActive (false);
 				}
 				CryptoPrefs.SetInt ("cat1_setting_music", tempp);
-				((UI_root).GetComponent<LoadAudioController> ().PlaySound (1, false));
+				(UI_root).GetComponent<LoadAudioController> ().PlaySound (1, false);
 		}
 
 

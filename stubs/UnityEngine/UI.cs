@@ -1,0 +1,121 @@
+// Stand-in for the Unity engine: UnityEngine.UI, UnityEngine.Events, UnityEngine.EventSystems and
+// UnityEngine.SceneManagement, as far as the game uses them. Nothing is drawn.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> listeners = new List<UnityAction>();
+        public void AddListener(UnityAction call) { listeners.Add(call); }
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+        public void RemoveAllListeners() { listeners.Clear(); }
+        public int ListenerCount { get { return listeners.Count; } }
+        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        public Color color = Color.white;
+        public bool raycastTarget = true;
+    }
+
+    public class Image : Graphic
+    {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+        public Sprite sprite;
+        public float fillAmount = 1f;
+        public Type type;
+        public void SetNativeSize() { }
+    }
+
+    public class RawImage : Graphic { public Texture texture; }
+
+    public class Text : Graphic
+    {
+        public string text = "";
+        public int fontSize = 14;
+    }
+
+    public class Button : Behaviour
+    {
+        public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public bool interactable = true;
+    }
+
+    public class Shadow : Behaviour { public Color effectColor = Color.black; }
+
+    public class CanvasScaler : Behaviour
+    {
+        public Vector2 referenceResolution = new Vector2(1920f, 1080f);
+        public float matchWidthOrHeight;
+    }
+
+    public class ScrollRect : Behaviour
+    {
+        public RectTransform content;
+        public float horizontalNormalizedPosition, verticalNormalizedPosition;
+    }
+}
+
+namespace UnityEngine
+{
+    public class CanvasGroup : Behaviour
+    {
+        public float alpha = 1f;
+        public bool interactable = true, blocksRaycasts = true;
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        internal string scene;
+        public bool allowSceneActivation = true;
+        public float progress { get; internal set; }
+        public bool isDone { get; private set; }
+        internal void Finish() { progress = 1f; isDone = true; }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene { public string name { get; internal set; } }
+
+    public static class SceneManager
+    {
+        /// <summary>Loads the scene at the end of this frame: the current scene's objects go, except
+        /// DontDestroyOnLoad ones, and the host builds the named scene.</summary>
+        public static void LoadScene(string sceneName) { EngineLoop.pendingScene = sceneName; }
+        public static AsyncOperation LoadSceneAsync(string sceneName)
+        {
+            AsyncOperation op = new AsyncOperation { scene = sceneName };
+            EngineLoop.loads.Add(op);
+            return op;
+        }
+        public static Scene GetActiveScene() { return new Scene { name = EngineLoop.ActiveScene }; }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler { }
+    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
+    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
+    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
+    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
+    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
+    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
+
+    public class BaseEventData { }
+    public class PointerEventData : BaseEventData
+    {
+        public Vector2 position, delta, pressPosition;
+    }
+}
