@@ -170,11 +170,14 @@ public class Runner
         PointerEventData e = new PointerEventData { pressPosition = target.transform.position, position = (Vector2)target.transform.position + delta, delta = delta };
         Input.axes["Mouse X"] = dx * 0.1f;
         Input.axes["Mouse Y"] = dy * 0.1f;
-        foreach (IBeginDragHandler h in target.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(e);
-        foreach (IDragHandler h in target.GetComponents<IDragHandler>()) h.OnDrag(e);
-        foreach (IEndDragHandler h in target.GetComponents<IEndDragHandler>()) h.OnEndDrag(e);
+        // As Unity does, drag events skip disabled components.
+        foreach (IBeginDragHandler h in Enabled<IBeginDragHandler>(target)) h.OnBeginDrag(e);
+        foreach (IDragHandler h in Enabled<IDragHandler>(target)) h.OnDrag(e);
+        foreach (IEndDragHandler h in Enabled<IEndDragHandler>(target)) h.OnEndDrag(e);
         Frames(1);
     }
+
+    static IEnumerable<T> Enabled<T>(GameObject g) { return g.GetComponents<T>().Where(h => !(h is Behaviour b) || b.enabled); }
 
     void Pause(float seconds)
     {

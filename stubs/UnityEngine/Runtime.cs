@@ -153,6 +153,7 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; internal set; }
+        public override string ToString() { return text; }
     }
     public class Texture : Object { }
     public class Sprite : Object { }
