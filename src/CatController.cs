@@ -130,6 +130,7 @@ public class CatController : MonoBehaviour
 
 	public void PutOnCloth()
 	{
+		MainGame.transform.Find("AllGameObject/Cat").GetComponent<playball>().OnLoadCloth();
 	}
 
 	public void SelectCatShow()
@@ -1317,7 +1318,7 @@ public class CatController : MonoBehaviour
 						break;
 					case "state2":
 						gameroot.GoToWcRoom();
-						gameroot.ShowSelectState(3);
+						gameroot.ShowSelectState(2);
 						gameroot.ManagerUI(0);
 						if (_GameData.GetComponent<GameRoot>().Cat_Shit_Value < 20)
 						{

@@ -46,6 +46,7 @@ public class Discount : MonoBehaviour {
         OneOldPrice.text = theone.USAOriginal.ToString();
         // USAType 1 means the offer is paid in gems (cat1_coin_money). Any other value goes
         // through a store purchase.
+        OneBtn.onClick.RemoveAllListeners();
         if (theone.USAType == 1)
         {
             OneTypeStone.gameObject.SetActive(true);
@@ -84,6 +85,7 @@ public class Discount : MonoBehaviour {
         TwoIcon.sprite = Resources.Load<Sprite>("Props/prop_" + thenext.ItemId);
         TwoPrice.text = thenext.USAMoney.ToString();
         TwoOldPrice.text = thenext.USAOriginal.ToString();
+        TwoBtn.onClick.RemoveAllListeners();
         if (thenext.USAType == 1)
         {
             TwoTypeStone.gameObject.SetActive(true);

@@ -194,6 +194,7 @@ public class FittingRoom : MonoBehaviour {
     }
     public void ShowFittingRoom()
     {
+        MainGame.Find("Fit/FitCat").GetComponent<playball>().OnLoadCloth();
         // An empty glasses list is the sign that nothing has been built yet; if no glasses exist
         // the lists are built again on every open and entries repeat.
         if (cat_glass.Count <= 0)
@@ -214,7 +215,6 @@ public class FittingRoom : MonoBehaviour {
         _gameroot.ManagerUI(9);
         MainGame.Find("AllGameObject").gameObject.SetActive(false);
         MainGame.Find("Fit").gameObject.SetActive(true);
-        MainGame.Find("Fit/FitCat").GetComponent<playball>().OnLoadCloth();
         SelectType(1);
         FitItemId = 1; 
         // 103 marks the fitting room state; FoodItem refuses food while it is set.

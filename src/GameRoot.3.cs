@@ -776,6 +776,7 @@ public partial class GameRoot : MonoBehaviour
                 // When the task timer runs out, tasks are drawn and the time is saved. timetasks
                 // is not reset here, so it depends on draw_tasks to restart it.
                 CryptoPrefs.SetInt("cat1_task_time", DateTimeToStamp(System.DateTime.Now));
+                online_task();
             }
 
             if(!timereward_canget)
