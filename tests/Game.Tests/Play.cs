@@ -21,6 +21,17 @@ public sealed class Play : IDisposable
         return all;
     }
 
+    /// <summary>A new save with the first cat, picked on the menu, then the loading screen into the
+    /// main game. Unless told otherwise the save is marked past the tutorial (step 50), as a
+    /// returning player's is.</summary>
+    public void NewGame(bool pastTutorial = true)
+    {
+        Do("send Canvas start_game", "click Canvas/Select/Buy_e");
+        if (pastTutorial) CryptoPrefs.SetInt("cat1_newplay_step", 50);
+        Do("wait 7");
+        Assert.Equal(Scenes.Main, EngineLoop.ActiveScene);
+    }
+
     public string Saved(string key) { return CryptoPrefs.GetString(key, null); }
     public int SavedInt(string key) { return CryptoPrefs.GetInt(key, 0); }
 
