@@ -211,6 +211,7 @@ public partial class GameRoot : MonoBehaviour
         openlivingdoor = GameObject.Find("GameData").GetComponent<OpenLivingDoor>();
         gold_text = UIRoot.Find("MainUI/gold/Text").GetComponent<Text>();
         money_text = UIRoot.Find("MainUI/money/Text").GetComponent<Text>();
+        tools_loop = UIRoot.Find("MainUI/cointool");
         shop_gold_text = UIRoot.Find("Shopping/GoldTittle/Text").GetComponent<Text>();
         shop_money_text = UIRoot.Find("Shopping/MoneyTittle/Text").GetComponent<Text>();
 
