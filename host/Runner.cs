@@ -28,6 +28,7 @@ public class Runner
         PlayerPrefs.FilePath = saveFile;
         EngineLoop.Output = Say;
         EngineLoop.SceneLoader = Scenes.Build;
+        Scenes.Prefabs();
         Application.OnQuit = () => Quit = true;
         EngineLoop.LoadScene("loading");
         Frames(1);

@@ -23,6 +23,26 @@ public static class Scenes
         }
     }
 
+    /// <summary>The prefabs under Resources/ that carry the game's scripts.</summary>
+    public static void Prefabs()
+    {
+        EngineLoop.Prefab("GameSound", typeof(ShowSound));
+        EngineLoop.Prefab("FitRoom/Cloth", typeof(ClothItem));
+        EngineLoop.Prefab("food_item_", typeof(FoodItem));
+        EngineLoop.Prefab("toy_item_", typeof(ToyItem));
+        EngineLoop.Prefab("prop_item_", typeof(magicreward));
+        EngineLoop.Prefab("task_item_", typeof(TaskItem));
+        EngineLoop.Prefab("shop_gold_", typeof(Shop_Gold));
+        EngineLoop.Prefab("shop_money_", typeof(Shop_Money));
+        EngineLoop.Prefab("jinbi", typeof(gotgold));
+        EngineLoop.Prefab("piece_", typeof(UGUIDrag));
+        EngineLoop.Prefab("food_buy_item", typeof(flytocar));
+        EngineLoop.Prefab("CanvasLoad/SpecialOffer", typeof(SpecialOfferScript));
+        EngineLoop.Prefab("CanvasLoad/ReturnTT", typeof(ReturnTTScript));
+        EngineLoop.Prefab("CanvasLoad/TextHint", typeof(TextHintScript));
+        EngineLoop.Prefab("CanvasLoad/PlayVideoBox", typeof(PlayVideoBoxScript));
+    }
+
     /// <summary>An inactive root, to be filled and then activated.</summary>
     public static GameObject Root(string name)
     {

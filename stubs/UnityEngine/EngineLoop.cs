@@ -147,6 +147,15 @@ namespace UnityEngine
             return methods[key] = m;
         }
 
+        /// <summary>Stands in for a prefab under Resources/: an object outside the scene with the given
+        /// scripts, which Resources.Load returns and Instantiate copies (waking the copy's scripts).</summary>
+        public static GameObject Prefab(string path, params Type[] scripts)
+        {
+            GameObject g = (GameObject)Resources.Load(path, typeof(GameObject));
+            foreach (Type t in scripts) g.AddComponent(t);
+            return g;
+        }
+
         /// <summary>Calls a message method by name as Unity does; an IEnumerator result runs as a coroutine.
         /// Returns false when the component has no such method.</summary>
         public static bool Call(MonoBehaviour mb, string method, params object[] args)
@@ -155,6 +164,10 @@ namespace UnityEngine
             if (m == null) return false;
             try
             {
+                ParameterInfo[] ps = m.GetParameters();
+                for (int i = 0; i < args.Length; i++)
+                    if (args[i] is string s && ps[i].ParameterType != typeof(string) && ps[i].ParameterType != typeof(object))
+                        args[i] = Convert.ChangeType(s, ps[i].ParameterType, System.Globalization.CultureInfo.InvariantCulture);
                 object r = m.Invoke(mb, args.Length == 0 ? null : args);
                 if (r is IEnumerator routine) mb.StartCoroutine(routine);
             }
@@ -167,16 +180,7 @@ namespace UnityEngine
             int n = 0;
             foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToArray())
             {
-                MethodInfo m = Find(mb.GetType(), method, 1);
-                if (value != null && m != null)
-                {
-                    ParameterInfo p = m.GetParameters()[0];
-                    object arg = value is string s && p.ParameterType != typeof(string) && p.ParameterType != typeof(object)
-                        ? Convert.ChangeType(s, p.ParameterType, System.Globalization.CultureInfo.InvariantCulture) : value;
-                    n++;
-                    Call(mb, method, arg);
-                }
-                else if (Call(mb, method)) n++;
+                if (value != null && Call(mb, method, value) || value == null && Call(mb, method)) n++;
             }
             return n;
         }

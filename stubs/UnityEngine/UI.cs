@@ -70,7 +70,8 @@ namespace UnityEngine
 {
     public class CanvasGroup : Behaviour
     {
-        public float alpha = 1f;
+        float a = 1f;
+        public float alpha { get { return a; } set { a = Mathf.Clamp01(value); } }
         public bool interactable = true, blocksRaycasts = true;
     }
 
