@@ -1348,6 +1348,7 @@ public class CatController : MonoBehaviour
 								return;
 							}
 							CatStateAnima = 1;
+							gameroot.GotSofaReward();
 						}
 						break;
 					case "Fish_Animation":

@@ -269,10 +269,15 @@ public class CareTests
         CryptoPrefs.SetInt("cat1_fish_time", Stamp(31));
         p.Do("anim " + Keting + "/Fish_Animation idle", "tap shafa", "wait 0.5");
         Assert.Contains("animator=jumpup", p.Do("show " + Cat));
+        int sofa = p.SavedInt("cat1_coin_golds");
+        Assert.InRange(sofa - paid, 10, 30); // the sofa pays its reward (row 49) too
         p.Do("anim " + Cat + " sofaidle", "tap Fish_Animation");
-        Assert.InRange(p.SavedInt("cat1_coin_golds") - paid, 3, 7);
+        Assert.InRange(p.SavedInt("cat1_coin_golds") - sofa, 3, 7);
         p.Do("tap jumpdown", "wait 2");
         Assert.Contains("animator=jumpdown", p.Do("show " + Cat));
+        int before = p.SavedInt("cat1_coin_golds");
+        p.Do("send " + Cat + " PlayIdle1", "tap shafa", "wait 0.5");
+        Assert.Equal(before, p.SavedInt("cat1_coin_golds")); // and then waits out its two hours
         Assert.Empty(EngineLoop.Errors);
     }
 
