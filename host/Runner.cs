@@ -109,10 +109,19 @@ public class Runner
         {
             Transform t = start.transform;
             for (int i = 1; i < parts.Length && t != null; i++)
-                t = Children(t).FirstOrDefault(c => c.name == parts[i]);
+                t = Nth(t, parts[i]);
             if (t != null) return t.gameObject;
         }
         throw new ArgumentException("no object " + path);
+    }
+
+    /// <summary>The child NAME, or with NAME#N the Nth child of that name (clones of one prefab share a name).</summary>
+    static Transform Nth(Transform t, string part)
+    {
+        Match m = Regex.Match(part, "^(.+)#(\\d+)$");
+        string name = m.Success ? m.Groups[1].Value : part;
+        int n = m.Success ? int.Parse(m.Groups[2].Value) : 1;
+        return Children(t).Where(c => c.name == name).ElementAtOrDefault(n - 1);
     }
 
     static IEnumerable<Transform> Children(Transform t)
