@@ -114,8 +114,15 @@ public static class MainScene
         ui.Find("MagicCat/OpenEffect").gameObject.AddComponent<MagicEffectBG>();
         ui.Find("batheroom/GotGold").gameObject.AddComponent<UGUISpriteAnimation>().SpriteFrames =
             Enumerable.Range(0, 6).Select(i => Resources.Load<Sprite>("batheroom/GotGold_" + i)).ToList();
+        // The slots sit where JigsawManager.put_picture snaps a matching piece; a drop goes to the nearest.
+        Vector3[] slots = { new Vector3(-96, 272, 0), new Vector3(267, 234, 0), new Vector3(629, 272, 0), new Vector3(-132.5f, -16, 0),
+            new Vector3(267, -16, 0), new Vector3(669, -16, 0), new Vector3(-93, -302, 0), new Vector3(268, -264, 0), new Vector3(629, -302, 0) };
         for (int i = 0; i < 9; i++)
-            ui.Find("Jigsaw/Jigsaw/jigsaw_" + i).gameObject.AddComponent<JigsawItem>().pid = i;
+        {
+            GameObject slot = ui.Find("Jigsaw/Jigsaw/jigsaw_" + i).gameObject;
+            slot.AddComponent<JigsawItem>().pid = i;
+            slot.transform.localPosition = slots[i];
+        }
         foreach (string shop in new[] { "Food", "Toy" })
             for (int i = 1; i <= 6; i++)
             {
