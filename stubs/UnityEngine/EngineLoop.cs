@@ -192,6 +192,8 @@ namespace UnityEngine
             behaviours.Add(mb);
             Call(mb, "Awake");
             if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "OnEnable");
+            // As Unity does, every MonoBehaviour gets OnApplicationPause(false) while it initializes.
+            if (!mb.destroyed) Call(mb, "OnApplicationPause", false);
         }
 
         internal static void Activated(GameObject go)
