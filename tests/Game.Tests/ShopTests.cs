@@ -33,20 +33,23 @@ public class ShopTests
     }
 
     [Fact]
-    public void FoodShopSellsForGoldAndALockedToyUnlocksForGems()
+    public void FoodShopSellsForGoldAndGemsAndALockedToyUnlocksForGems()
     {
         using Play p = new Play();
         NewGame(p);
         p.Do("send GameData GoToFoodShop", "send Canvas/Shopping/Food/food_1 PayFood", "wait 1");
         Assert.Equal(1, p.SavedInt("cat1_items_10"));
         Assert.Equal(88888888 - 20, p.SavedInt("cat1_coin_golds"));
+        p.Do("send Canvas/Shopping/Food/food_2 PayFood", "wait 1");
+        Assert.Equal(1, p.SavedInt("cat1_items_12"));
+        Assert.Equal(88888888 - 2, p.SavedInt("cat1_coin_money"));
 
         p.Do("send GameData GoToToyShop", "send GameData ShopToyRight");
         Assert.Contains("text=\"Unlock at level 10\"", p.Do("show Canvas/Shopping/Toy/food_1/LockText"));
         p.Do("send Canvas/Shopping/Toy/food_1 PayFood");
         Assert.Contains("text=\"15\"", p.Do("show Canvas/UnlockHint/Text"));
         p.Do("send GameData BuyUnLock", "send GameData CloseEffect");
-        Assert.Equal(88888888 - 15, p.SavedInt("cat1_coin_money"));
+        Assert.Equal(88888888 - 2 - 15, p.SavedInt("cat1_coin_money"));
         Assert.Equal(1, p.SavedInt("cat1_items_59"));
         Assert.Equal(88888888 - 20, p.SavedInt("cat1_coin_golds"));
         Assert.Empty(EngineLoop.Errors);
