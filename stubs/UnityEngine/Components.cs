@@ -19,7 +19,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public string state = "";
-        public float speed = 1f;
         public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void Play(string stateName) { state = stateName; }
         public void Play(string stateName, int layer) { state = stateName; }
@@ -41,21 +40,17 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, mute;
+        public bool loop;
         public float volume = 1f, pitch = 1f;
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = enabled && clip != null; }
+        public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
     }
 
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
-    public class BoxCollider : Collider { }
     public class Collider2D : Component { public bool enabled = true; }
 
     public class Renderer : Component

@@ -11,7 +11,7 @@ namespace UnityEngine
 {
     public static class EngineLoop
     {
-        class Pending { public MonoBehaviour mb; public string method; public float at, repeat; }
+        class Pending { public MonoBehaviour mb; public string method; public float at; }
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -66,7 +66,7 @@ namespace UnityEngine
                 if (mb.started && mb.isActiveAndEnabled) Call(mb, "Update");
             foreach (Pending p in invokes.Where(p => p.at <= Time.time + 1e-4f).ToArray())
             {
-                if (p.repeat >= 0f) p.at += Math.Max(p.repeat, dt); else invokes.Remove(p);
+                invokes.Remove(p);
                 if (!p.mb.destroyed) Call(p.mb, p.method);
             }
             ResumeRoutines(y => !(y is WaitForEndOfFrame || y is WaitForFixedUpdate));
@@ -99,9 +99,7 @@ namespace UnityEngine
                     if (c.done) { mb.routines.Remove(c); continue; }
                     object y = c.waiting;
                     bool ready = due(y) && (y is WaitForEndOfFrame || c.frame < Time.frameCount)
-                        && (y is WaitForSeconds ? Time.time + 1e-4f >= c.resumeAt
-                            : y is Coroutine inner ? inner.done
-                            : !(y is AsyncOperation op) || op.isDone);
+                        && (y is Coroutine inner ? inner.done : !(y is AsyncOperation op) || op.isDone);
                     if (ready) Step(mb, c);
                 }
         }
@@ -123,7 +121,6 @@ namespace UnityEngine
                 if (top.Current is IEnumerator nested) { c.stack.Push(nested); continue; }
                 c.waiting = top.Current;
                 c.frame = Time.frameCount;
-                if (c.waiting is WaitForSeconds w) c.resumeAt = Time.time + w.seconds;
                 return;
             }
         }
@@ -257,17 +254,9 @@ namespace UnityEngine
             foreach (Transform c in go.transform.children.ToArray()) Bury(c.gameObject);
         }
 
-        internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour mb, string method, float time)
         {
-            invokes.Add(new Pending { mb = mb, method = method, at = Time.time + time, repeat = repeat });
-        }
-        internal static void CancelInvoke(MonoBehaviour mb, string method)
-        {
-            invokes.RemoveAll(p => p.mb == (object)mb && (method == null || p.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return invokes.Any(p => p.mb == (object)mb && p.method == method);
+            invokes.Add(new Pending { mb = mb, method = method, at = Time.time + time });
         }
 
         // The Inspector: each public field of an engine object or component type that is still null

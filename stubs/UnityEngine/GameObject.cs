@@ -59,22 +59,6 @@ namespace UnityEngine
             return type.IsAbstract || type.IsInterface ? null : AddComponent(type);
         }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = GetComponentsInChildren<T>();
-            return all.Length > 0 ? all[0] : GetComponent<T>();
-        }
-        public T[] GetComponentsInChildren<T>()
-        {
-            List<T> found = new List<T>();
-            Collect(transform, found);
-            return found.ToArray();
-        }
-        static void Collect<T>(Transform t, List<T> found)
-        {
-            found.AddRange(t.gameObject.components.OfType<T>());
-            foreach (Transform c in t.children) Collect(c, found);
-        }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)

@@ -36,16 +36,7 @@ namespace UnityEngine
         }
 
         public static Object Instantiate(Object original) { return EngineLoop.Clone(original, null); }
-        public static Object Instantiate(Object original, Transform parent) { return EngineLoop.Clone(original, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)EngineLoop.Clone(original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)EngineLoop.Clone(original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = (T)EngineLoop.Clone(original, null);
-            Transform t = (copy as GameObject)?.transform ?? (copy as Component)?.transform;
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return copy;
-        }
     }
 
     public class Component : Object
@@ -54,14 +45,9 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public void SendMessage(string methodName) { go.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public bool CompareTag(string t) { return go.tag == t; }
     }
 
     public class Behaviour : Component
@@ -85,7 +71,6 @@ namespace UnityEngine
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waiting;
-        internal float resumeAt;
         internal int frame;
         internal bool done;
     }
@@ -95,11 +80,7 @@ namespace UnityEngine
         internal bool awoken, started;
         internal readonly List<Coroutine> routines = new List<Coroutine>();
 
-        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
+        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -109,31 +90,13 @@ namespace UnityEngine
             EngineLoop.Step(this, c);
             return c;
         }
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)EngineLoop.Find(GetType(), methodName, 0).Invoke(this, null));
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in routines) if (c.stack.Contains(routine)) c.done = true; }
-        public void StopAllCoroutines() { foreach (Coroutine c in routines) c.done = true; }
         public static void print(object message) { Debug.Log(message); }
     }
 
     public class YieldInstruction { }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
     public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
     }
 
-    public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319 }
+    public enum KeyCode { None = 0, Escape = 27, Space = 32 }
 
     /// <summary>Input for one frame; the host sets it, the end of the frame clears it.</summary>
     public static class Input
@@ -141,7 +141,6 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Values[key] = value; dirty = true; }
-        public static void DeleteKey(string key) { dirty |= Values.Remove(key); }
         public static void Save()
         {
             if (!dirty || path == null) return;

@@ -12,9 +12,7 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void RemoveAllListeners() { listeners.Clear(); }
-        public int ListenerCount { get { return listeners.Count; } }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 }
@@ -24,15 +22,12 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
     }
 
     public class Image : Graphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
         public float fillAmount = 1f;
-        public Type type;
         public void SetNativeSize() { }
     }
 
@@ -41,7 +36,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Button : Behaviour
@@ -51,18 +45,16 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Shadow : Behaviour { public Color effectColor = Color.black; }
+    public class Shadow : Behaviour { }
 
     public class CanvasScaler : Behaviour
     {
-        public Vector2 referenceResolution = new Vector2(1920f, 1080f);
         public float matchWidthOrHeight;
     }
 
     public class ScrollRect : Behaviour
     {
-        public RectTransform content;
-        public float horizontalNormalizedPosition, verticalNormalizedPosition;
+        public float verticalNormalizedPosition;
     }
 }
 
@@ -72,7 +64,6 @@ namespace UnityEngine
     {
         float a = 1f;
         public float alpha { get { return a; } set { a = Mathf.Clamp01(value); } }
-        public bool interactable = true, blocksRaycasts = true;
     }
 
     public class AsyncOperation : YieldInstruction
@@ -87,8 +78,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name { get; internal set; } }
-
     public static class SceneManager
     {
         /// <summary>Loads the scene at the end of this frame: the current scene's objects go, except
@@ -100,7 +89,6 @@ namespace UnityEngine.SceneManagement
             EngineLoop.loads.Add(op);
             return op;
         }
-        public static Scene GetActiveScene() { return new Scene { name = EngineLoop.ActiveScene }; }
     }
 }
 
