@@ -10,10 +10,10 @@ public class CareTests
     const string Cat = "MainGame/AllGameObject/Cat";
     const string Keting = "MainGame/AllGameObject/living_room/keting";
 
-    // A stamp as the game saves it (local seconds since 1970), minutes ago.
+    // A stamp as the game saves it, minutes ago.
     static int Stamp(double minutesAgo)
     {
-        return (int)(DateTime.Now.AddMinutes(-minutesAgo) - TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1))).TotalSeconds;
+        return Play.Stamp(DateTime.Now.AddMinutes(-minutesAgo));
     }
 
     // A new game whose four-hour gift was just taken (as a save from earlier has it), so the gift box
@@ -30,9 +30,7 @@ public class CareTests
     // The whole bath: the soap over each of the 60 foam bubbles, then the shower over each.
     static string[] SoapAndRinse()
     {
-        string[] foam = Enumerable.Range(0, 20).Select(i => Cat + "/cat_paomo/paomo" + i)
-            .Concat(Enumerable.Range(0, 40).Select(i => Cat + "/cat_papmo1/paomo" + i)).ToArray();
-        return foam.Select(f => "trigger " + f + " zaojin").Concat(foam.Select(f => "trigger " + f + " huasa")).ToArray();
+        return Play.Foam("zaojin").Concat(Play.Foam("huasa")).ToArray();
     }
 
     [Fact]

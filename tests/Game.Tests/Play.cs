@@ -2,6 +2,7 @@
 // static like Unity's, so the tests run one at a time.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,12 +25,28 @@ public sealed class Play : IDisposable
     /// <summary>A new save with the first cat, picked on the menu, then the loading screen into the
     /// main game. Unless told otherwise the save is marked past the tutorial (step 50), as a
     /// returning player's is.</summary>
-    public void NewGame(bool pastTutorial = true)
+    public void NewGame(bool pastTutorial = true, params (string key, int value)[] saved)
     {
         Do("send Canvas start_game", "click Canvas/Select/Buy_e");
         if (pastTutorial) CryptoPrefs.SetInt("cat1_newplay_step", 50);
+        foreach ((string key, int value) in saved) CryptoPrefs.SetInt(key, value);
         Do("wait 7");
         Assert.Equal(Scenes.Main, EngineLoop.ActiveScene);
+    }
+
+    /// <summary>The game's stamp (GameRoot.DateTimeToStamp): local-time seconds since 1970.</summary>
+    public static int Stamp(DateTime t)
+    {
+        DateTime start = new DateTime(1970, 1, 1);
+        return (int)(t - start - TimeZoneInfo.Local.GetUtcOffset(start)).TotalSeconds;
+    }
+
+    /// <summary>The soap or the shower ("zaojin", "huasa") over each of the cat's 60 foam bubbles.</summary>
+    public static string[] Foam(string tool)
+    {
+        const string cat = "MainGame/AllGameObject/Cat";
+        return Enumerable.Range(0, 20).Select(i => "trigger " + cat + "/cat_paomo/paomo" + i + " " + tool)
+            .Concat(Enumerable.Range(0, 40).Select(i => "trigger " + cat + "/cat_papmo1/paomo" + i + " " + tool)).ToArray();
     }
 
     public string Saved(string key) { return CryptoPrefs.GetString(key, null); }

@@ -11,12 +11,6 @@ public class RestTests
     const string Guide = "send GameData GuideButten";
     const string Prompt = "Canvas/ReturnTT/ReturnTT";
 
-    static string[] Foam(string tool)
-    {
-        return Enumerable.Range(0, 20).Select(i => "trigger " + Cat + "/cat_paomo/paomo" + i + " " + tool)
-            .Concat(Enumerable.Range(0, 40).Select(i => "trigger " + Cat + "/cat_papmo1/paomo" + i + " " + tool)).ToArray();
-    }
-
     [Fact]
     public void TutorialWalksANewSaveFromStepZeroToFifty()
     {
@@ -34,8 +28,8 @@ public class RestTests
         p.Do(Guide, "wait 0.5", Guide, "wait 25", Guide, "wait 0.5");
         Assert.Equal(100, p.SavedInt("cat1_state_shit"));
         Assert.Equal(8, p.SavedInt("cat1_newplay_step"));
-        p.Do(Foam("zaojin"));
-        p.Do(Foam("huasa"));
+        p.Do(Play.Foam("zaojin"));
+        p.Do(Play.Foam("huasa"));
         p.Do(Guide, "wait 4", "anim " + Cat + " idle0");
         Assert.Equal(9, p.SavedInt("cat1_newplay_step"));
         Assert.Equal(100, p.SavedInt("cat1_state_bathe"));

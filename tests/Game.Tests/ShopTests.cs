@@ -13,23 +13,11 @@ public class ShopTests
     const string Card = "\"Canvas/MagicCat/rewards/prop_item_(Clone)\"";
     const string Task = "\"Canvas/Task/Scroll View/Viewport/Content/task_item_(Clone)";
 
-    /// <summary>The game's stamp (GameRoot.DateTimeToStamp): local-time seconds since 1970.</summary>
-    static int Stamp(DateTime t)
-    {
-        DateTime start = new DateTime(1970, 1, 1);
-        return (int)(t - start - TimeZoneInfo.Local.GetUtcOffset(start)).TotalSeconds;
-    }
-
     /// <summary>As Play.NewGame, with saved values as a save from earlier would hold them, written
     /// before the main scene loads. The time gift is not due unless a test says so.</summary>
     static void NewGame(Play p, params (string key, int value)[] saved)
     {
-        p.Do("send Canvas start_game", "click Canvas/Select/Buy_e");
-        CryptoPrefs.SetInt("cat1_newplay_step", 50);
-        CryptoPrefs.SetInt("cat1_rewards_time", Stamp(DateTime.Now));
-        foreach ((string key, int value) in saved) CryptoPrefs.SetInt(key, value);
-        p.Do("wait 7");
-        Assert.Equal(Scenes.Main, EngineLoop.ActiveScene);
+        p.NewGame(true, saved.Prepend(("cat1_rewards_time", Play.Stamp(DateTime.Now))).ToArray());
     }
 
     [Fact]
@@ -158,7 +146,7 @@ public class ShopTests
         // A save that claimed day 1 yesterday: the day table as SignReward writes it.
         NewGame(p, ("cat1_signreward_day1", 0), ("cat1_signreward_day2", 1), ("cat1_signreward_day3", 2), ("cat1_signreward_day4", 3),
             ("cat1_signreward_day5", 4), ("cat1_signreward_day6", 5), ("cat1_signreward_day7", 6),
-            ("cat1_signreward_got", 1), ("cat1_signreward_gottime", Stamp(DateTime.Now.AddDays(-1))));
+            ("cat1_signreward_got", 1), ("cat1_signreward_gottime", Play.Stamp(DateTime.Now.AddDays(-1))));
         Assert.Contains("shown", p.Do("show Canvas/SignReward/Day1/Got"));
         Assert.Contains("text=\"X3\"", p.Do("show Canvas/SignReward/Day2/Text"));
         p.Do("click Canvas/SignReward/en/GotBtn_e", "wait 3");
@@ -171,7 +159,7 @@ public class ShopTests
     public void TimeGiftComesAfterFourHoursAndPaysItsReward()
     {
         using Play p = new Play();
-        NewGame(p, ("cat1_rewards_time", Stamp(DateTime.Now.AddHours(-5))), ("cat1_state_shit", 100));
+        NewGame(p, ("cat1_rewards_time", Play.Stamp(DateTime.Now.AddHours(-5))), ("cat1_state_shit", 100));
         p.Do("send GameData CloseSignReward", "wait 1");
         Assert.Contains("shown animator=giftboxappear", p.Do("show GiftBoxEffect/liwuhe"));
         string[] gift = Runner.Object("GameData").GetComponent<GameRoot>().Got_Prop_Buffer[0].Split('&');
@@ -243,7 +231,7 @@ public class ShopTests
     {
         using Play p = new Play();
         DateTime today = DateTime.Today;
-        NewGame(p, ("cat1_coin_golds", 10), ("cat1_coin_money", 5), ("cat1_magic_count", 0), ("cat1_magic_time", Stamp(today)));
+        NewGame(p, ("cat1_coin_golds", 10), ("cat1_coin_money", 5), ("cat1_magic_count", 0), ("cat1_magic_time", Play.Stamp(today)));
         p.Do("send GameData GoToFoodShop", "send Canvas/Shopping/Food/food_1 PayFood");
         Assert.Contains("Not enough coins", p.Do("show Canvas/TextHint/TextHint/Text"));
         p.Do("click Canvas/TextHint/TextHint/Buy");
@@ -276,9 +264,9 @@ public class ShopTests
     public void ANewDayRestoresFreeDrawsAndRotatesTheDiscountsButTheGiftWaitsFourHours()
     {
         using Play p = new Play();
-        NewGame(p, ("cat1_magic_count", 0), ("cat1_magic_time", Stamp(DateTime.Today.AddDays(-2))), ("cat1_state_shit", 100),
+        NewGame(p, ("cat1_magic_count", 0), ("cat1_magic_time", Play.Stamp(DateTime.Today.AddDays(-2))), ("cat1_state_shit", 100),
             ("cat1_discount_one", 1), ("cat1_discount_two", 2), ("cat1_discount_onepay", 1), ("cat1_discount_twopay", 1),
-            ("cat1_discount_time", Stamp(DateTime.Now.AddHours(-50))));
+            ("cat1_discount_time", Play.Stamp(DateTime.Now.AddHours(-50))));
         Assert.Equal(2, p.SavedInt("cat1_magic_count"));
         int one = p.SavedInt("cat1_discount_one"), two = p.SavedInt("cat1_discount_two");
         Assert.NotEqual(one, two);
