@@ -831,6 +831,7 @@ private void ShowGoldStone()
 			int temp = UnityEngine.Random.Range(1, enablelist.Count);
 			enablelist.RemoveAt(temp);
 		}
+		Got_Prop_Buffer.Clear();
 		for (int i = 0; i < enablelist.Count; i++)
 		{
 			int number = UnityEngine.Random.Range(enablelist[i].MiniReward, enablelist[i].MaxReward + 1);

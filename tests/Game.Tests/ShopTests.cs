@@ -156,18 +156,25 @@ public class ShopTests
     }
 
     [Fact]
-    public void TimeGiftComesAfterFourHoursAndPaysItsReward()
+    public void TimeGiftComesAfterFourHoursAndPaysItsOwnRewardAfterTheIceBoxPaidIts()
     {
         using Play p = new Play();
         NewGame(p, ("cat1_rewards_time", Play.Stamp(DateTime.Now.AddHours(-5))), ("cat1_state_shit", 100));
-        p.Do("send GameData CloseSignReward", "wait 1");
+        // The gift waits in the kitchen; the ice box pays its fish there first.
+        p.Do("click Canvas/MainUI/eat", "send GameData CloseSignReward", "tap IceDownDoor",
+            "send MainGame/AllGameObject/Cat Action71Get", "send GameData CloseEffect");
+        int fish = p.SavedInt("cat1_items_11");
+        Assert.NotEqual(0, fish);
+        p.Do("send MainGame/AllGameObject/Cat PlayIdle1", "send GameData GoToLivingRoom", "wait 1");
         Assert.Contains("shown animator=giftboxappear", p.Do("show GiftBoxEffect/liwuhe"));
         string[] gift = Runner.Object("GameData").GetComponent<GameRoot>().Got_Prop_Buffer[0].Split('&');
+        Assert.NotEqual("11", gift[0]);
         p.Do("anim GiftBoxEffect/liwuhe giftboxidle", "tap GiftBox", "wait 2");
         Assert.Contains("shown", p.Do("show Canvas/LevelUp/gotitem_bg"));
         Assert.Contains("text=\"x" + gift[1] + "\"", p.Do("show GameData/rewardcount"));
         p.Do("send GameData CloseEffect", "wait 1");
         Assert.Equal(int.Parse(gift[1]), p.SavedInt("cat1_items_" + gift[0]));
+        Assert.Equal(fish, p.SavedInt("cat1_items_11"));
         Assert.Contains("hidden", p.Do("show GiftBoxEffect/liwuhe"));
         Assert.InRange(DateTime.Now - Runner.Object("GameData").GetComponent<GameRoot>().StampToDateTime(p.Saved("cat1_rewards_time")), TimeSpan.Zero, TimeSpan.FromMinutes(1));
         Assert.Empty(EngineLoop.Errors);
