@@ -305,7 +305,6 @@ public class loading : MonoBehaviour
 
 		public void ShowMusic ()
 		{
-				CryptoPrefs.SetInt ("cat1_setting_music", 0);
 				if (CryptoPrefs.GetInt ("cat1_setting_music", 0) == 1) {
 						this.gameObject.GetComponent<AudioSource> ().enabled = false;
 						UI_root.Find ("Start/Music").gameObject.SetActive (false);

@@ -223,10 +223,18 @@ public class ShopTests
     public void SettingsKeepTheSavedMusicChoice()
     {
         using Play p = new Play();
-        NewGame(p, ("cat1_setting_music", 1));
+        NewGame(p);
+        // Music off on the menu, then two restarts on the same save: the menu, then the game.
+        p.Host = new Runner(p.SaveFile);
+        p.Do("send Canvas SetMusic");
+        p.Host = new Runner(p.SaveFile);
+        Assert.False(Runner.Object("Canvas").GetComponent<AudioSource>().enabled);
+        Assert.Contains("shown", p.Do("show Canvas/Start/Musicc"));
+        p.Do("send Canvas start_game", "wait 7");
+        Assert.Equal(Scenes.Main, EngineLoop.ActiveScene);
         AudioSource music = Runner.Object("GameMusic").GetComponent<AudioSource>();
         Assert.False(music.enabled);
-        p.Do("send GameData ManagerUI 6", "send GameData SetMusic", "send GameData SetSound");
+        p.Do("send GameData ManagerUI 6", "send GameData SetMusic");
         Assert.Contains("Canvas/Setting: shown", p.Do("show Canvas/Setting"));
         Assert.False(music.enabled);
         Assert.Equal(1, p.SavedInt("cat1_setting_music"));
