@@ -4,9 +4,8 @@ using UnityEngine;
 public static class PlayerPrefsExtend
 {
 	/// <summary>
-	/// Saves each public field under "name.field". Only String and Int32/Int64 are matched; the
-	/// case names "Int", "uInt" and "Float" never equal a CLR type name, so float fields are
-	/// skipped.
+	/// Saves each public field under "name.field": String, Int32/Int64 (as int) and Single. The
+	/// case names "Int" and "uInt" never equal a CLR type name.
 	/// </summary>
 	public static void Save(string name,object o)
 	{
@@ -25,11 +24,9 @@ public static class PlayerPrefsExtend
 			case "Int64":
 			case "Int":
 			case "uInt":
-				// Unboxing to int succeeds only for Int32; an Int64 field throws
-				// InvalidCastException here.
-				CryptoPrefs.SetInt(key,(int)f.GetValue(o));
+				CryptoPrefs.SetInt(key,Convert.ToInt32(f.GetValue(o)));
 				break;
-			case "Float":
+			case "Single":
 				CryptoPrefs.SetFloat(key,(float)f.GetValue(o));
 				break;
 			default:
@@ -60,10 +57,9 @@ public static class PlayerPrefsExtend
 				case "Int64":
 				case "Int":
 				case "uInt":
-					// An Int64 field gets an int here, so SetValue throws ArgumentException.
-					fi.SetValue(t,CryptoPrefs.GetInt(key));
+					fi.SetValue(t,Convert.ChangeType(CryptoPrefs.GetInt(key),fi.FieldType));
 				break;
-				case "Float":
+				case "Single":
 					fi.SetValue(t,CryptoPrefs.GetFloat(key));
 				break;
 			default:

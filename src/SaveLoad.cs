@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Values are stored DES-encrypted, yet the load methods return the stored text as is.
+/// Values are stored DES-encrypted, and the load methods decrypt them again.
 /// </summary>
 public class SaveLoad : MonoBehaviour {
 
@@ -14,15 +14,15 @@ public class SaveLoad : MonoBehaviour {
 		PlayerPrefs.SetString (name, StringEncryption.EncryptDES(content.ToString()));
 	}
 	public string LoadString(string name){
-		string s_con = PlayerPrefs.GetString (name);
+		string s_con = StringEncryption.DecryptDES (PlayerPrefs.GetString (name));
 		return s_con;
 	}
 	/// <summary>
-	/// Convert.ToInt32 throws FormatException on any non-numeric stored text; a missing key returns
-	/// an empty string, which also throws.
+	/// Convert.ToInt32 throws FormatException on non-numeric text; a missing key reads as an empty
+	/// string, which also throws.
 	/// </summary>
 	public int LoadInt(string name){
-		int s_con = Convert.ToInt32(PlayerPrefs.GetString (name));
+		int s_con = Convert.ToInt32(StringEncryption.DecryptDES (PlayerPrefs.GetString (name)));
 		return s_con;
 	}
 }

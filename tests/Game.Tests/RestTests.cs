@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -167,21 +168,31 @@ public class RestTests
         Assert.Empty(EngineLoop.Errors);
     }
 
-    public class Pet { public string Name; public int Age; }
+    public class Pet { public string Name; public int Age; public float Weight; public long Born; }
 
     [Fact]
-    public void DesRoundTripsAndPlayerPrefsExtendSavesAndReadsFields()
+    public void DesRoundTripsAndSaveLoadAndPlayerPrefsExtendReadBackWhatTheySaved()
     {
         using Play p = new Play();
         string secret = StringEncryption.EncryptDES("cat 42");
         Assert.NotEqual("cat 42", secret);
         Assert.Equal("cat 42", StringEncryption.DecryptDES(secret));
 
-        PlayerPrefsExtend.Save("pet", new Pet { Name = "Luna", Age = 3 });
+        SaveLoad saves = new GameObject("saves").AddComponent<SaveLoad>();
+        saves.SaveString("name", "Luna");
+        saves.SaveInt("age", 3);
+        Assert.NotEqual("Luna", PlayerPrefs.GetString("name"));
+        Assert.Equal("Luna", saves.LoadString("name"));
+        Assert.Equal(3, saves.LoadInt("age"));
+        Assert.Throws<FormatException>(() => saves.LoadInt("nobody"));
+
+        PlayerPrefsExtend.Save("pet", new Pet { Name = "Luna", Age = 3, Weight = 4.5f, Born = 2019 });
         Assert.Equal("Luna", p.Saved("pet.Name"));
         Pet back = PlayerPrefsExtend.GetValue<Pet>("pet");
         Assert.Equal("Luna", back.Name);
         Assert.Equal(3, back.Age);
+        Assert.Equal(4.5f, back.Weight);
+        Assert.Equal(2019, back.Born);
         Assert.Equal(string.Empty, PlayerPrefsExtend.GetValue<Pet>("nobody").Name);
     }
 
