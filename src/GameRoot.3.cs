@@ -773,8 +773,8 @@ public partial class GameRoot : MonoBehaviour
             else
             {
                 draw_tasks();
-                // When the task timer runs out, tasks are drawn and the time is saved. timetasks
-                // is not reset here, so it depends on draw_tasks to restart it.
+                // When the task timer runs out, tasks are drawn, the time is saved and
+                // online_task restarts timetasks.
                 CryptoPrefs.SetInt("cat1_task_time", DateTimeToStamp(System.DateTime.Now));
                 online_task();
             }
