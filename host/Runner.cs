@@ -149,10 +149,8 @@ public class Runner
     {
         if (!target.activeInHierarchy) Say("note: " + target.name + " is hidden");
         Button b = target.GetComponents<Button>().FirstOrDefault();
-        IPointerClickHandler[] handlers = target.GetComponents<IPointerClickHandler>();
-        if (b == null && handlers.Length == 0) throw new ArgumentException(target.name + " has no button");
-        b?.onClick.Invoke();
-        foreach (IPointerClickHandler h in handlers) h.OnPointerClick(new PointerEventData { position = target.transform.position });
+        if (b == null) throw new ArgumentException(target.name + " has no button");
+        b.onClick.Invoke();
         Frames(1);
     }
 
@@ -177,11 +175,10 @@ public class Runner
     void Drag(GameObject target, float dx, float dy)
     {
         Vector2 delta = new Vector2(dx, dy);
-        PointerEventData e = new PointerEventData { pressPosition = target.transform.position, position = (Vector2)target.transform.position + delta, delta = delta };
+        PointerEventData e = new PointerEventData { delta = delta };
         Input.axes["Mouse X"] = dx * 0.1f;
         Input.axes["Mouse Y"] = dy * 0.1f;
         // As Unity does, drag events skip disabled components.
-        foreach (IBeginDragHandler h in Enabled<IBeginDragHandler>(target)) h.OnBeginDrag(e);
         foreach (IDragHandler h in Enabled<IDragHandler>(target)) h.OnDrag(e);
         foreach (IEndDragHandler h in Enabled<IEndDragHandler>(target)) h.OnEndDrag(e);
         Frames(1);

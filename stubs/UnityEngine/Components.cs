@@ -21,37 +21,30 @@ namespace UnityEngine
         public string state = "";
         public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         public void Play(string stateName) { state = stateName; }
-        public void Play(string stateName, int layer) { state = stateName; }
         public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
         public void CrossFade(string stateName, float normalizedTransitionDuration) { state = stateName; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
         public void Update(float deltaTime) { }
-        public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? Convert.ToSingle(v) : 0f; }
     }
 
-    public class AudioClip : Object
-    {
-        public float length { get { return 1f; } }
-    }
+    public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
         public float volume = 1f, pitch = 1f;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 
     public class Collider : Component
     {
         public bool enabled = true;
     }
-    public class Collider2D : Component { public bool enabled = true; }
+    public class Collider2D : Component { }
 
     public class Renderer : Component
     {
@@ -61,7 +54,7 @@ namespace UnityEngine
     }
     public class SkinnedMeshRenderer : Renderer { }
 
-    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+    public enum TextureFormat { RGB24 = 3 }
 
     /// <summary>A blank image of its size; EncodeToPNG writes a real PNG of it.</summary>
     public class Texture2D : Texture
@@ -122,18 +115,15 @@ namespace UnityEngine
 
     /// <summary>The Android activity stand-in: each call is printed and recorded, and does nothing
     /// else. Ads, share and billing are not rebuilt: a purchase is never answered, so it stays unpaid.</summary>
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         public static readonly List<string> Calls = new List<string>();
-        readonly string className;
-        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public AndroidJavaObject(string className, params object[] args) { }
         public void Call(string methodName, params object[] args)
         {
             string line = "android: " + methodName + (args.Length > 0 ? " " + string.Join(" ", args) : "");
             Calls.Add(line);
             EngineLoop.Output(line);
         }
-        public T Call<T>(string methodName, params object[] args) { Call(methodName, args); return default(T); }
-        public void Dispose() { }
     }
 }

@@ -316,7 +316,6 @@ namespace UnityEngine
             map[source] = copy;
             map[source.transform] = copy.transform;
             copy.layer = source.layer;
-            copy.tag = source.tag;
             copy.SetActiveSilently(source.activeSelf);
             Transform st = source.transform, ct = copy.transform;
             ct.localPosition = st.localPosition; ct.localRotation = st.localRotation; ct.localScale = st.localScale;

@@ -13,7 +13,6 @@ namespace UnityEngine
         internal bool inScene, keepOnLoad;
         bool active = true;
         public int layer;
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
@@ -70,14 +69,6 @@ namespace UnityEngine
             EngineLoop.FillInspector(c);
             if (c is MonoBehaviour mb && activeInHierarchy) EngineLoop.Wake(mb);
             return c;
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            if (EngineLoop.Send(this, methodName, value) == 0 && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
 
         // Finds an object by name or by "root/child/..." path; a missing one is created, active.

@@ -6,7 +6,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
     public enum Space { World, Self }
 
     public class Object
@@ -36,7 +35,6 @@ namespace UnityEngine
         }
 
         public static Object Instantiate(Object original) { return EngineLoop.Clone(original, null); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)EngineLoop.Clone(original, null); }
     }
 
     public class Component : Object
@@ -46,8 +44,6 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component

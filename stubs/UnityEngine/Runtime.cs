@@ -22,18 +22,18 @@ namespace UnityEngine
     {
         public static Vector3 mousePosition;
         public static bool multiTouchEnabled;
-        public static readonly bool[] buttonDown = new bool[3], buttonUp = new bool[3], buttonHeld = new bool[3];
+        public static readonly bool[] buttonDown = new bool[3], buttonUp = new bool[3];
         public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
         public static bool GetMouseButtonDown(int button) { return buttonDown[button]; }
         public static bool GetMouseButtonUp(int button) { return buttonUp[button]; }
-        public static bool GetMouseButton(int button) { return buttonHeld[button] || buttonDown[button]; }
+        public static bool GetMouseButton(int button) { return buttonDown[button]; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool anyKeyDown { get { return keysDown.Count > 0 || buttonDown.Any(b => b); } }
         public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
         internal static void Clear()
         {
-            Array.Clear(buttonDown, 0, 3); Array.Clear(buttonUp, 0, 3); Array.Clear(buttonHeld, 0, 3);
+            Array.Clear(buttonDown, 0, 3); Array.Clear(buttonUp, 0, 3);
             keysDown.Clear(); axes.Clear();
         }
     }
@@ -80,9 +80,7 @@ namespace UnityEngine
         {
             get
             {
-                GameObject g = GameObject.Find("Main Camera");
-                g.tag = "MainCamera";
-                return g.GetComponent<Camera>();
+                return GameObject.Find("Main Camera").GetComponent<Camera>();
             }
         }
         // No projection is modelled: screen and world coordinates are the same.
@@ -92,8 +90,8 @@ namespace UnityEngine
         public void Render() { }
     }
 
-    public enum SystemLanguage { Chinese = 6, English = 10, French = 14, German = 15, Japanese = 22, Spanish = 34, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -107,7 +105,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { }
-        public static void LogError(object message) { EngineLoop.Output("error: " + message); }
     }
 
     /// <summary>A key/value store kept in a file (FilePath), so a save survives a restart.</summary>
@@ -156,7 +153,7 @@ namespace UnityEngine
     }
     public class Texture : Object { }
     public class Sprite : Object { }
-    public class Material : Object { public Texture mainTexture; public Color color = Color.white; }
+    public class Material : Object { public Texture mainTexture; }
 
     public static class Resources
     {
