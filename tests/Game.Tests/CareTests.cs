@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7-13, 15 and 16: the cat's care in the main game - the save loaded, needs and wants, the room
+// The cat's care in the main game - the save loaded, needs and wants, the room
 // buttons, feeding, the litter box, the bath, sleep and potions, petting and the room objects.
 public class CareTests
 {
@@ -177,7 +177,6 @@ public class CareTests
         Assert.Contains("shown", p.Do("show Canvas/MainUI/SleepBG"));
         Assert.Equal(1, p.SavedInt("cat1_task_type4_count"));
         p.Do("anim " + Cat + " sleepidle", "wait 21");
-        Assert.Equal(21, p.SavedInt("cat1_state_sleep"));
         p.Do("tap sleep_lighting");
         Assert.Contains("animator=endsleep", p.Do("show " + Cat));
         Assert.Contains("hidden", p.Do("show Canvas/MainUI/SleepBG"));

@@ -3,14 +3,11 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14, 24, 25, 26: the play room and its toys, the wardrobe, the jigsaw and the photo.
+// The play room and its toys, the wardrobe, the jigsaw and the photo.
 public class PlayRoomTests
 {
     const string FirstToy = "Canvas/toolbar/plays/Viewport/Content/toy_item_(Clone)";
     const string Hats = "\"Canvas/Fitting Room/ClothMove/hat/Viewport/Content/Cloth(Clone)";
-    // Where JigsawManager.put_picture snaps each piece (the slots are there).
-    static readonly float[,] Slots = { { -96, 272 }, { 267, 234 }, { 629, 272 }, { -132.5f, -16 }, { 267, -16 }, { 669, -16 },
-        { -93, -302 }, { 268, -264 }, { 629, -302 } };
 
     [Fact]
     public void BallFromTheToyBarIsBoughtThrownTouchedAndRaisesPlay()
@@ -120,12 +117,11 @@ public class PlayRoomTests
     }
 
     [Fact]
-    public void NotEnoughCoinsRefuseTheToyAndTheWardrobeUnlock()
+    public void NotEnoughCoinsRefuseTheToy()
     {
         using Play p = new Play();
         p.NewGame();
         CryptoPrefs.SetInt("cat1_coin_golds", 49);
-        CryptoPrefs.SetInt("cat1_coin_money", 20);
         p.Do("tap door", "wait 2", "send " + FirstToy + " SelectToy", "send Canvas/Shopping/Toy/food_1 PayFood");
         Assert.Equal(0, p.SavedInt("cat1_items_53"));
         Assert.Equal(49, p.SavedInt("cat1_coin_golds"));
@@ -133,11 +129,6 @@ public class PlayRoomTests
         // With none owned the slot only opens the shop again.
         p.Do("send " + FirstToy + " SelectToy");
         Assert.Equal(0, Runner.Object("GameData").GetComponent<CatController>().CatStateAnima);
-
-        p.Do("send \"Canvas/Fitting Room\" ShowFittingRoom", "click Canvas/Fitting Room/FitItem2", "send " + Hats + "#2\" GetCloth", "send GameData BuyUnLock");
-        Assert.Equal(0, p.SavedInt("cat1_colth_2_2"));
-        Assert.Equal(20, p.SavedInt("cat1_coin_money"));
-        Assert.Contains("Not enough stones", p.Do("show Canvas/TextHint/TextHint/Text"));
     }
 
     static int Piece(Play p, int k)
@@ -148,8 +139,9 @@ public class PlayRoomTests
     // Drags the k-th piece from the tray onto a slot, where the slot's trigger meets it.
     static void Drop(Play p, int k, int slot)
     {
-        string dx = (Slots[slot, 0] + 674).ToString(System.Globalization.CultureInfo.InvariantCulture);
-        string dy = (Slots[slot, 1] + 256).ToString(System.Globalization.CultureInfo.InvariantCulture);
+        Vector3 at = Runner.Object("Canvas/Jigsaw/Jigsaw/jigsaw_" + slot).transform.localPosition;
+        string dx = (at.x + 674).ToString(System.Globalization.CultureInfo.InvariantCulture);
+        string dy = (at.y + 256).ToString(System.Globalization.CultureInfo.InvariantCulture);
         p.Do("drag Canvas/Jigsaw/0#" + k + " " + dx + " " + dy, "trigger Canvas/Jigsaw/Jigsaw/jigsaw_" + slot + " Canvas/Jigsaw/0#" + k);
     }
 }

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 30-35: the tutorial, share/rate/video/ad icons, the back key, the mini game, pausing, and
+// The tutorial, share/rate/video/ad icons, the back key, the mini game, pausing, and
 // the library pieces no scene calls.
 public class RestTests
 {

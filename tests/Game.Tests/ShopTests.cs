@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 17-23 and 27-29: the shops, the magic draw, daily tasks, sign-in, the time gift, the
+// The shops, the magic draw, daily tasks, sign-in, the time gift, the
 // discount and special offers, and the settings, played from the host's commands.
 public class ShopTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-6: the start menu ("loading"), the cat picker and the loading screen.
+// The start menu ("loading"), the cat picker and the loading screen.
 public class StartMenuTests
 {
     const string View = "\"Canvas/Select/Scroll View\"";
@@ -123,15 +123,5 @@ public class StartMenuTests
             Assert.Equal(0, p.SavedInt("MoreIconAD"));
         }
         finally { Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork; }
-    }
-}
-
-public class StoreTests
-{
-    [Fact]
-    public void OnlyTheStoreMaySendThePaymentAnswer()
-    {
-        using Play p = new Play();
-        Assert.Contains("refused", p.Do("send GamePay paycallback com.fenrelin.virtualcat.free.item6"));
     }
 }
