@@ -44,9 +44,9 @@ public class Discount : MonoBehaviour {
         OneIcon.sprite = Resources.Load<Sprite>("Props/prop_" + theone.ItemId);
         OnePrice.text = theone.USAMoney.ToString();
         OneOldPrice.text = theone.USAOriginal.ToString();
+        OneBtn.onClick.RemoveAllListeners();
         // USAType 1 means the offer is paid in gems (cat1_coin_money). Any other value goes
         // through a store purchase.
-        OneBtn.onClick.RemoveAllListeners();
         if (theone.USAType == 1)
         {
             OneTypeStone.gameObject.SetActive(true);
