@@ -87,6 +87,7 @@ public class FoodItem : MonoBehaviour {
             else
             {
                 _GameData.GetComponent<AnimationController>().play("nottoeat");
+                Invoke("EndSpecialState", 4f);
                 return;
             }
             putfood(); 

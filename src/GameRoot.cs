@@ -195,10 +195,9 @@ public partial class GameRoot : MonoBehaviour
     private void Awake()
     {
         float a = 1f;
-        // Both operands are ints, so the quotient is truncated before it becomes a float. For
-        // example, 1920/1080 gives 1, so lashenheight is 980. A screen taller than it is wide
-        // gives 0.
-        float b = (Screen.width / Screen.height);
+        // The screen's width over its height: 1920/1080 gives about 1.78, so lashenheight is
+        // about 1742.
+        float b = ((float)Screen.width / Screen.height);
         // lashenheight becomes the height of the full-screen backgrounds stretched further down,
         // with their width fixed at 1920.
         lashenheight = 980f * b / a;

@@ -6,8 +6,8 @@ public class PlayerBase : MonoBehaviour
     private RaycastHit hit;
   
     /// <summary>
-    /// While the left button is held, a raycast hit on any collider starts a drag; the flag stays
-    /// set until release, even after the ray leaves the object.
+    /// While the left button is held, a raycast hit on this object's collider starts a drag; the
+    /// flag stays set until release, even after the ray leaves the object.
     /// </summary>
     void Update ()
 	{
@@ -16,7 +16,7 @@ public class PlayerBase : MonoBehaviour
             Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
             if (Physics.Raycast(ray, out hit))
             {
-                if (null != hit.collider)
+                if (null != hit.collider && hit.collider.gameObject == gameObject)
                 {
                     isBeDraged = true;
                 }

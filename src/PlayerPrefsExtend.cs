@@ -18,7 +18,7 @@ public static class PlayerPrefsExtend
 			switch(f.FieldType.Name)
 			{
 			case "String":
-				CryptoPrefs.SetString(key,f.GetValue(o).ToString());
+				CryptoPrefs.SetString(key,Convert.ToString(f.GetValue(o)));
 				break;
 			case "Int32":
 			case "Int64":

@@ -77,7 +77,7 @@ public class ReturnTTScript : MonoBehaviour {
 	}
 	public void CloseLittleGameReturnNO(){
 		_GameData.GetComponent<AudioController>().PlayGameSound(70,5,false);
-		if (UIRoot.Find ("Jigsaw").gameObject.activeSelf) {
+		if (UIRoot.Find ("Jigsaw").gameObject.activeSelf || UIRoot.Find ("LittleGame").gameObject.activeSelf) {
 			GamePay.GetInstance ().HideNativeAD ();
 			UIRoot.Find ("ReturnTT").gameObject.SetActive (false);
 		}

@@ -60,7 +60,7 @@ public class loading : MonoBehaviour
 
 				float currentHeight = 980f;
 				float currentScale = 1f;
-				float screeScale = Screen.width / Screen.height;
+				float screeScale = (float)Screen.width / Screen.height;
 				lashenheight = (currentHeight * screeScale) / currentScale;
 
 				UI_root.Find ("Start/Bg").GetComponent<RectTransform> ().sizeDelta = new Vector2 (1920, lashenheight);
@@ -94,7 +94,7 @@ public class loading : MonoBehaviour
 		void SetIconAD (int w, int h)
 		{
 				int x = Screen.width - w;
-				int y = Screen.width - w;
+				int y = Screen.height - h;
 				OpenIconAD (x.ToString (), y.ToString (), w.ToString (), h.ToString ());
 		}
 

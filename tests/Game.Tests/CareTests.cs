@@ -135,6 +135,17 @@ public class CareTests
         p.Do("wait 3.5");
         Assert.Equal(40, p.SavedInt("cat1_state_eat")); // cat food: hunger 20
         Assert.True(p.SavedInt("cat1_task_type1_count") > 0);
+
+        // A full cat refuses, then goes back to the want it had (here the bath).
+        GameRoot root = Runner.Object("GameData").GetComponent<GameRoot>();
+        root.Cat_Eat_Value = 100;
+        root.Cat_Bathe_Value = 10;
+        p.Do("send GameData GoToFoodShop", "send Canvas/Shopping/Food/food_1 PayFood", "send GameData CloseSignReward", "wait 10");
+        Assert.Contains("animator=wantbatch", p.Do("show " + Cat));
+        p.Do("click Canvas/MainUI/eat", "send \"Canvas/toolbar/foods/Viewport/Content/food_item_(Clone)\" SelectFood");
+        Assert.Contains("animator=nottoeat", p.Do("show " + Cat));
+        p.Do("wait 5");
+        Assert.Contains("animator=wantbatch", p.Do("show " + Cat));
         Assert.Empty(EngineLoop.Errors);
     }
 

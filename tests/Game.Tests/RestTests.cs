@@ -125,10 +125,14 @@ public class RestTests
     public void BackKeyNoClosesThePromptAndInTheJigsawYesClosesOnlyTheJigsaw()
     {
         using Play p = new Play();
-        p.NewGame();
+        p.NewGame(saved: ("cat1_rewards_time", Play.Stamp(DateTime.Now)));
         p.Do("key Escape", "send " + Prompt + " CloseLittleGameReturnNO");
         Assert.Contains("hidden", p.Do("show Canvas/ReturnTT"));
-        p.Do("send GameData ShowJigsaw", "key Escape");
+        // NO also closes the prompt when the little game was opened behind it.
+        p.Do("key Escape", "tap game_machines", "wait 1", "send " + Prompt + " CloseLittleGameReturnNO");
+        Assert.Contains("shown", p.Do("show Canvas/LittleGame"));
+        Assert.Contains("hidden", p.Do("show Canvas/ReturnTT"));
+        p.Do("key Escape", "send GameData ShowJigsaw", "key Escape");
         Assert.Contains("shown", p.Do("show Canvas/ReturnTT"));
         string said = p.Do("send " + Prompt + " CloseLittleGameReturnYES");
         Assert.DoesNotContain("scene", said);
@@ -194,6 +198,8 @@ public class RestTests
         Assert.Equal(4.5f, back.Weight);
         Assert.Equal(2019, back.Born);
         Assert.Equal(string.Empty, PlayerPrefsExtend.GetValue<Pet>("nobody").Name);
+        PlayerPrefsExtend.Save("stray", new Pet { Age = 2 });
+        Assert.Equal(2, PlayerPrefsExtend.GetValue<Pet>("stray").Age);
     }
 
     [Fact]

@@ -18,6 +18,9 @@ public class StartMenuTests
         Assert.Equal("0", p.Saved("Game_AD"));
         Assert.Contains("android: showBannerAD", AndroidJavaObject.Calls);
         Assert.Contains("android: HasMore", AndroidJavaObject.Calls);
+        // On the host's 1280x720 screen: the icon ad in the corner, the backgrounds 980 * 16/9 high.
+        Assert.Contains("android: showOptAD 1174 614 106 106", AndroidJavaObject.Calls);
+        Assert.Equal(1742.2, Runner.Object("Canvas/Start/Bg").GetComponent<RectTransform>().sizeDelta.y, 1);
         Assert.Empty(EngineLoop.Errors);
     }
 
