@@ -369,9 +369,8 @@ public class CatController : MonoBehaviour
 	{
 		bigfoods.Clear();
 		Transform transform = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood");
-		// This placeholder object is created in the scene and stays there, even though the loop
-		// replaces the reference when bigfood has children.
-		GameObject gameObject = new GameObject();
+		// Without children bigfood itself is taken, which has no pieces.
+		GameObject gameObject = transform.gameObject;
 		foreach (Transform item in transform)
 		{
 			gameObject = item.gameObject;
@@ -861,7 +860,7 @@ public class CatController : MonoBehaviour
 						{
 							cat_moving = false;
 							cat_round = false;
-							box.transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+							box.transform.rotation = Quaternion.identity;
 							CatAnimaStep = 1;
 							return;
 						}

@@ -195,9 +195,8 @@ public class FittingRoom : MonoBehaviour {
     public void ShowFittingRoom()
     {
         MainGame.Find("Fit/FitCat").GetComponent<playball>().OnLoadCloth();
-        // An empty glasses list is the sign that nothing has been built yet; if no glasses exist
-        // the lists are built again on every open and entries repeat.
-        if (cat_glass.Count <= 0)
+        // Empty lists are the sign that nothing has been built yet.
+        if (cat_glass.Count + cat_hat.Count + cat_necklace.Count + cat_shirt.Count + cat_shoe.Count <= 0)
         {
             GotClothes();
             ShowClothes();

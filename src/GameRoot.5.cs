@@ -674,6 +674,7 @@ private void ShowGoldStone()
 			ShopToyPage--;
 			OpenToyShop();
 			_GameData.GetComponent<AudioController>().PlayGameSound(70, 5.0f, false);
+			ShopToyRightBtn.sprite = Resources.Load<Sprite>("shop/turn/left");
 			if (ShopToyPage == 1)
 			{
 				ShopToyLeftBtn.sprite = Resources.Load<Sprite>("shop/turn/right_e");
@@ -693,6 +694,7 @@ private void ShowGoldStone()
 			ShopToyPage++;
 			OpenToyShop();
 			_GameData.GetComponent<AudioController>().PlayGameSound(70, 5.0f, false);
+			ShopToyLeftBtn.sprite = Resources.Load<Sprite>("shop/turn/right");
 			if (ShopToyPage == page)
 			{
 				ShopToyLeftBtn.sprite = Resources.Load<Sprite>("shop/turn/right");

@@ -9,7 +9,7 @@ public class MagicEffectBG : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The turn is per frame rather than scaled by deltaTime, so spin speed follows frame rate.
-        transform.Rotate(Vector3.forward * rotationSpeed, Space.Self);
+        // rotationSpeed is in degrees per second.
+        transform.Rotate(Vector3.forward * rotationSpeed * Time.deltaTime, Space.Self);
     }
 }

@@ -49,6 +49,8 @@ public class PhotoShare : MonoBehaviour
         RenderTexture.active = null;
         GameObject.Destroy(mRender);
         byte[] bytes = mTexture.EncodeToPNG();
+        // A photo taken before gives its preview texture up.
+        if (Picturebyte != null) GameObject.Destroy(showphoto.texture);
         Picturebyte = bytes;
         PhotoUI.gameObject.SetActive(true);
         showphoto.texture = mTexture;
@@ -82,9 +84,9 @@ public class PhotoShare : MonoBehaviour
                 {
                     System.IO.Directory.CreateDirectory(PicturePath);
                 }
-                // With stored id 4 this writes CatPhoto5.jpg and stores 5. The bytes are the PNG
+                // With stored id 4 this writes CatPhoto5.png and stores 5. The bytes are the PNG
                 // from the last capture; Picturebyte is unset until a photo has been taken.
-                string fullpath = PicturePath + "/CatPhoto" + (CryptoPrefs.GetInt("cat1_photo_id", 0) + 1) + ".jpg";
+                string fullpath = PicturePath + "/CatPhoto" + (CryptoPrefs.GetInt("cat1_photo_id", 0) + 1) + ".png";
                 CryptoPrefs.SetInt("cat1_photo_id", CryptoPrefs.GetInt("cat1_photo_id", 0) + 1);
                 System.IO.File.WriteAllBytes(fullpath, Picturebyte);
 

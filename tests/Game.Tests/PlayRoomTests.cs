@@ -93,7 +93,7 @@ public class PlayRoomTests
             Assert.Contains("shown", p.Do("show Canvas/Photo"));
             p.Do("send GameData SavePhoto");
             Assert.Equal(1, p.SavedInt("cat1_photo_id"));
-            Assert.True(File.Exists(Path.Combine(dir, "CatPhoto1.jpg")));
+            Assert.True(File.Exists(Path.Combine(dir, "CatPhoto1.png")));
             p.Do("send GameData ClosePhoto");
             Assert.Contains("hidden", p.Do("show Canvas/Photo"));
             Assert.Empty(EngineLoop.Errors);
