@@ -251,7 +251,7 @@ public partial class GameRoot : MonoBehaviour
     public void CloseRate()
     {
         UIRoot.Find("Rate").gameObject.SetActive(false);
-        // Closing restores the flag, but the call made here is MyShowToast.
+        // MyShowToast shows the banner again, unless ads are turned off.
         if (!IsBannerAD)
         {
             GamePay.GetInstance().MyShowToast();
