@@ -142,8 +142,8 @@ public class CatController : MonoBehaviour
 		box.transform.Find("Cat_tongue_1").GetComponent<SkinnedMeshRenderer>().material.mainTexture = Resources.Load<Texture>("CatMaterial/Cat/Head_0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
 		box_eye_l.GetComponent<SkinnedMeshRenderer>().material.mainTexture = Resources.Load<Texture>("CatMaterial/Cat/Eye_0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
 		box_eye_r.GetComponent<SkinnedMeshRenderer>().material.mainTexture = Resources.Load<Texture>("CatMaterial/Cat/Eye_0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
-		Transform transform = GameObject.Find("Canvas").transform;
-		transform.Find("MainUI/head/head").GetComponent<Image>().sprite = Resources.Load<Sprite>("State/headicon0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
+		Transform canvas = GameObject.Find("Canvas").transform;
+		canvas.Find("MainUI/head/head").GetComponent<Image>().sprite = Resources.Load<Sprite>("State/headicon0" + CryptoPrefs.GetInt("player_cat1_catid", 0));
 	}
 
 	public void CatDirty()
@@ -232,11 +232,11 @@ public class CatController : MonoBehaviour
 			BallEffectOpen();
 			Invoke("BallEffectClose", 0.5f);
 			play_games = true;
-			int num = UnityEngine.Random.Range(0, 4);
+			int slot = UnityEngine.Random.Range(0, 4);
 			// The ball lands at one of four x slots, -0.6 to 0.0 in steps of 0.2, near the cat.
 			// The cat's catch spot uses the same x.
-			play_next_position = new Vector3(-0.6f + (float)num * 0.2f, 0.25f, -2f);
-			play_cat_position = new Vector3(-0.6f + (float)num * 0.2f, 0f, -1.5f);
+			play_next_position = new Vector3(-0.6f + slot * 0.2f, 0.25f, -2f);
+			play_cat_position = new Vector3(-0.6f + slot * 0.2f, 0f, -1.5f);
 			cat_turn = true;
 			if (!ball.gameObject.GetComponent<ballrotate>().enabled)
 			{
@@ -249,10 +249,10 @@ public class CatController : MonoBehaviour
 	{
 		if (cat_turn)
 		{
-			int num = UnityEngine.Random.Range(0, 4);
+			int slot = UnityEngine.Random.Range(0, 4);
 			// The return shot lands at x -0.2 to 0.4 on the far side at z 1.5, which then makes
 			// the ball touchable again.
-			play_next_position = new Vector3(-0.2f + (float)num * 0.2f, 0.3f, 1.5f);
+			play_next_position = new Vector3(-0.2f + slot * 0.2f, 0.3f, 1.5f);
 			cat_turn = false;
 		}
 	}
@@ -277,14 +277,14 @@ public class CatController : MonoBehaviour
 
 	private void effect_sleep()
 	{
-		Transform transform = MainGame.transform.Find("AllGameObject/sleep_room/woshi/effect_sleep");
-		transform.gameObject.SetActive(true);
+		Transform sleepEffect = MainGame.transform.Find("AllGameObject/sleep_room/woshi/effect_sleep");
+		sleepEffect.gameObject.SetActive(true);
 	}
 
 	private void effect_sleep_close()
 	{
-		Transform transform = MainGame.transform.Find("AllGameObject/sleep_room/woshi/effect_sleep");
-		transform.gameObject.SetActive(false);
+		Transform sleepEffect = MainGame.transform.Find("AllGameObject/sleep_room/woshi/effect_sleep");
+		sleepEffect.gameObject.SetActive(false);
 	}
 
 	private void SleepBgClose()
@@ -353,8 +353,8 @@ public class CatController : MonoBehaviour
 
 	public void eattingfood()
 	{
-		Animator component = MainGame.transform.Find("AllGameObject/eat_room/chufang/curfood").GetComponent<Animator>();
-		component.Play("catfoodless");
+		Animator curfoodAnimator = MainGame.transform.Find("AllGameObject/eat_room/chufang/curfood").GetComponent<Animator>();
+		curfoodAnimator.Play("catfoodless");
 		// The eat value rises by the pending food amount, which is then cleared so the same food
 		// is not counted twice.
 		gameroot.value_change(gameroot.Cat_Eat_Value, gameroot.Cat_Eat_Value + gameroot.FoodOfPen, 2);
@@ -368,16 +368,16 @@ public class CatController : MonoBehaviour
 	public void eattingother()
 	{
 		bigfoods.Clear();
-		Transform transform = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood");
+		Transform bigfood = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood");
 		// Without children bigfood itself is taken, which has no pieces.
-		GameObject gameObject = transform.gameObject;
-		foreach (Transform item in transform)
+		GameObject lastFood = bigfood.gameObject;
+		foreach (Transform child in bigfood)
 		{
-			gameObject = item.gameObject;
+			lastFood = child.gameObject;
 		}
-		foreach (Transform item2 in gameObject.transform)
+		foreach (Transform piece in lastFood.transform)
 		{
-			bigfoods.Add(item2.gameObject);
+			bigfoods.Add(piece.gameObject);
 		}
 		Invoke("killfood", 1f);
 		Invoke("killfood", 3f);
@@ -395,10 +395,10 @@ public class CatController : MonoBehaviour
 
 	private void killfoodparent()
 	{
-		Transform transform = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood");
-		foreach (Transform item in transform)
+		Transform bigfood = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood");
+		foreach (Transform child in bigfood)
 		{
-			UnityEngine.Object.Destroy(item.gameObject);
+			UnityEngine.Object.Destroy(child.gameObject);
 		}
 	}
 
@@ -409,8 +409,8 @@ public class CatController : MonoBehaviour
 
 	public void addfood()
 	{
-		Animator component = MainGame.transform.Find("AllGameObject/eat_room/chufang/curfood").GetComponent<Animator>();
-		component.Play("catfoodadd");
+		Animator curfoodAnimator = MainGame.transform.Find("AllGameObject/eat_room/chufang/curfood").GetComponent<Animator>();
+		curfoodAnimator.Play("catfoodadd");
 	}
 
 	public void GoToEatingState()
@@ -431,41 +431,38 @@ public class CatController : MonoBehaviour
 		// Resources/Foods and replace whatever is under bigfood.
 		if (foodid == 10 || foodid == 11 || foodid == 12 || foodid == 17 || foodid == 18 || foodid == 19 || foodid == 20)
 		{
-			GameObject gameObject = MainGame.transform.Find("AllGameObject/eat_room/chufang/foodmodel").gameObject;
-			gameObject.gameObject.SetActive(true);
-			gameObject.GetComponent<Animator>().Play("putfood");
+			GameObject foodmodel = MainGame.transform.Find("AllGameObject/eat_room/chufang/foodmodel").gameObject;
+			foodmodel.SetActive(true);
+			foodmodel.GetComponent<Animator>().Play("putfood");
+			foreach (Transform child in foodmodel.transform)
 			{
-				foreach (Transform item in gameObject.transform)
+				if (child.name == "food_" + foodid)
 				{
-					if (item.name == "food_" + foodid)
-					{
-						item.gameObject.SetActive(true);
-					}
-					else
-					{
-						item.gameObject.SetActive(false);
-					}
+					child.gameObject.SetActive(true);
 				}
-				return;
+				else
+				{
+					child.gameObject.SetActive(false);
+				}
 			}
+			return;
 		}
-		GameObject gameObject2 = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood").gameObject;
-		foreach (Transform item2 in gameObject2.transform)
+		GameObject bigfood = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood").gameObject;
+		foreach (Transform oldFood in bigfood.transform)
 		{
-			UnityEngine.Object.Destroy(item2.gameObject);
+			UnityEngine.Object.Destroy(oldFood.gameObject);
 		}
-		UnityEngine.Object @object = UnityEngine.Object.Instantiate(Resources.Load("Foods/food_" + foodid));
-		GameObject gameObject3 = @object as GameObject;
-		gameObject3.transform.SetParent(gameObject2.transform);
-		gameObject3.transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject3.transform.localPosition = new Vector3(0f, 0f, 0f);
-		gameObject3.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+		GameObject food = UnityEngine.Object.Instantiate(Resources.Load("Foods/food_" + foodid)) as GameObject;
+		food.transform.SetParent(bigfood.transform);
+		food.transform.localScale = new Vector3(1f, 1f, 1f);
+		food.transform.localPosition = new Vector3(0f, 0f, 0f);
+		food.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
 	}
 
 	public void endfoodput()
 	{
-		GameObject gameObject = MainGame.transform.Find("AllGameObject/eat_room/chufang/foodmodel").gameObject;
-		gameObject.gameObject.SetActive(false);
+		GameObject foodmodel = MainGame.transform.Find("AllGameObject/eat_room/chufang/foodmodel").gameObject;
+		foodmodel.SetActive(false);
 	}
 
 	public void putfoodeffect(int type)
@@ -473,48 +470,44 @@ public class CatController : MonoBehaviour
 		// Types below 4 show the matching effect and bowl child. Other types only reveal bigfood.
 		if (type < 4)
 		{
-			GameObject gameObject = MainGame.transform.Find("AllGameObject/eat_room/chufang/foodtexiao").gameObject;
-			gameObject.gameObject.SetActive(true);
+			GameObject foodtexiao = MainGame.transform.Find("AllGameObject/eat_room/chufang/foodtexiao").gameObject;
+			foodtexiao.SetActive(true);
+			foreach (Transform food in foodtexiao.transform)
 			{
-				foreach (Transform item in gameObject.transform)
+				if (food.name == "food_" + type)
 				{
-					if (item.name == "food_" + type)
-					{
-						item.gameObject.SetActive(true);
-					}
-					else
-					{
-						item.gameObject.SetActive(false);
-					}
-				}
-			}
-			GameObject gameObject2 = MainGame.transform.Find("AllGameObject/eat_room/chufang/curfood").gameObject;
-			gameObject2.gameObject.SetActive(true);
-			{
-				foreach (Transform item2 in gameObject2.transform)
-				{
-					if (item2.name == "food_" + type)
-					{
-						item2.gameObject.SetActive(true);
-					}
-					else
-					{
-						item2.gameObject.SetActive(false);
-					}
-				}
-				if (type == 0)
-				{
-					_GameData.GetComponent<AudioController>().PlayGameSound(4);
+					food.gameObject.SetActive(true);
 				}
 				else
 				{
-					_GameData.GetComponent<AudioController>().PlayGameSound(5);
+					food.gameObject.SetActive(false);
 				}
-				return;
 			}
+			GameObject curfood = MainGame.transform.Find("AllGameObject/eat_room/chufang/curfood").gameObject;
+			curfood.SetActive(true);
+			foreach (Transform food in curfood.transform)
+			{
+				if (food.name == "food_" + type)
+				{
+					food.gameObject.SetActive(true);
+				}
+				else
+				{
+					food.gameObject.SetActive(false);
+				}
+			}
+			if (type == 0)
+			{
+				_GameData.GetComponent<AudioController>().PlayGameSound(4);
+			}
+			else
+			{
+				_GameData.GetComponent<AudioController>().PlayGameSound(5);
+			}
+			return;
 		}
-		GameObject gameObject3 = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood").gameObject;
-		gameObject3.gameObject.SetActive(true);
+		GameObject bigfood = MainGame.transform.Find("AllGameObject/eat_room/chufang/bigfood").gameObject;
+		bigfood.SetActive(true);
 	}
 
 	public void endputfoodeffect()
@@ -569,41 +562,41 @@ public class CatController : MonoBehaviour
 		{
 			boxcat.gameObject.SetActive(true);
 			_GameData.GetComponent<AnimationController>().play("PlayBox");
-			Animator component = boxcat.GetComponent<Animator>();
-			component.Play("Cat_Box", -1, 0f);
-			component.Update(0f);
+			Animator toyAnimator = boxcat.GetComponent<Animator>();
+			toyAnimator.Play("Cat_Box", -1, 0f);
+			toyAnimator.Update(0f);
 		}
 		else if (ToyId == 5)
 		{
 			carcat.gameObject.SetActive(true);
-			Animator component2 = carcat.GetComponent<Animator>();
+			Animator toyAnimator = carcat.GetComponent<Animator>();
 			_GameData.GetComponent<AnimationController>().play("PlayCar");
-			component2.Play("Cat_Car", -1, 0f);
-			component2.Update(0f);
+			toyAnimator.Play("Cat_Car", -1, 0f);
+			toyAnimator.Update(0f);
 		}
 		else if (ToyId == 7)
 		{
 			mousecat.gameObject.SetActive(true);
 			_GameData.GetComponent<AnimationController>().play("PlayMouse");
-			Animator component3 = mousecat.GetComponent<Animator>();
-			component3.Play("Cat_Mouse", -1, 0f);
-			component3.Update(0f);
+			Animator toyAnimator = mousecat.GetComponent<Animator>();
+			toyAnimator.Play("Cat_Mouse", -1, 0f);
+			toyAnimator.Update(0f);
 		}
 		else if (ToyId == 3)
 		{
 			teasercat.gameObject.SetActive(true);
 			_GameData.GetComponent<AnimationController>().play("PlayBang");
-			Animator component4 = teasercat.GetComponent<Animator>();
-			component4.Play("Cat_Dou", -1, 0f);
-			component4.Update(0f);
+			Animator toyAnimator = teasercat.GetComponent<Animator>();
+			toyAnimator.Play("Cat_Dou", -1, 0f);
+			toyAnimator.Update(0f);
 		}
 		else if (ToyId == 4)
 		{
 			yarnball.gameObject.SetActive(true);
 			_GameData.GetComponent<AnimationController>().play("PlayMaoXian");
-			Animator component5 = yarnball.GetComponent<Animator>();
-			component5.Play("Cat_Qiu", -1, 0f);
-			component5.Update(0f);
+			Animator toyAnimator = yarnball.GetComponent<Animator>();
+			toyAnimator.Play("Cat_Qiu", -1, 0f);
+			toyAnimator.Update(0f);
 		}
 		else if (ToyId == 6)
 		{
@@ -876,11 +869,11 @@ public class CatController : MonoBehaviour
 						else if (tarPosition.x != box.transform.position.x || tarPosition.z != box.transform.position.z)
 						{
 							box.transform.position = Vector3.MoveTowards(box.transform.position, tarPosition, 0.01f);
-							float magnitude = (box.transform.position - tarPosition).magnitude;
-							// The magnitude is never negative, so only the upper bound matters:
+							float distance = (box.transform.position - tarPosition).magnitude;
+							// The distance is never negative, so only the upper bound matters:
 							// within 0.3 the cat snaps onto the target. This also makes the exact
 							// position check above succeed.
-							if (magnitude > -0.3f && magnitude < 0.3f)
+							if (distance > -0.3f && distance < 0.3f)
 							{
 								box.transform.position = tarPosition;
 							}
@@ -926,12 +919,12 @@ public class CatController : MonoBehaviour
 							}
 							else if (hit.collider.name == "Fish_Animation")
 							{
-								Animator component = MainGame.transform.Find("AllGameObject/living_room/keting/Fish_Animation").GetComponent<Animator>();
-								if (component.GetCurrentAnimatorStateInfo(0).IsName("jump"))
+								Animator fishAnimator = MainGame.transform.Find("AllGameObject/living_room/keting/Fish_Animation").GetComponent<Animator>();
+								if (fishAnimator.GetCurrentAnimatorStateInfo(0).IsName("jump"))
 								{
 									return;
 								}
-								component.Play("jump");
+								fishAnimator.Play("jump");
 								_GameData.GetComponent<AudioController>().PlayGameSound(2);
 								Invoke("fishdownwater", 0.8f);
 								gameroot.GotFishReward();
@@ -1079,8 +1072,8 @@ public class CatController : MonoBehaviour
 						else if (play_cat_position.x != box.transform.position.x || play_cat_position.z != box.transform.position.z)
 						{
 							box.transform.position = Vector3.MoveTowards(box.transform.position, play_cat_position, 0.01f);
-							float magnitude2 = (box.transform.position - play_cat_position).magnitude;
-							if (magnitude2 > -0.2f && magnitude2 < 0.2f)
+							float distance = (box.transform.position - play_cat_position).magnitude;
+							if (distance > -0.2f && distance < 0.2f)
 							{
 								box.transform.position = play_cat_position;
 							}
@@ -1127,8 +1120,8 @@ public class CatController : MonoBehaviour
 					else if (tarPosition.x != box.transform.position.x || tarPosition.z != box.transform.position.z)
 					{
 						box.transform.position = Vector3.MoveTowards(box.transform.position, tarPosition, 0.01f);
-						float magnitude3 = (box.transform.position - tarPosition).magnitude;
-						if (magnitude3 > -0.3f && magnitude3 < 0.3f)
+						float distance = (box.transform.position - tarPosition).magnitude;
+						if (distance > -0.3f && distance < 0.3f)
 						{
 							box.transform.position = tarPosition;
 						}
@@ -1162,12 +1155,12 @@ public class CatController : MonoBehaviour
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 				if (Physics.Raycast(ray, out hit, float.PositiveInfinity) && hit.collider.name == "GiftBox")
 				{
-					Animator component2 = MainGame.transform.Find("AllGameObject/GiftBoxEffect/liwuhe").GetComponent<Animator>();
-					AnimatorStateInfo currentAnimatorStateInfo = component2.GetCurrentAnimatorStateInfo(0);
+					Animator giftBoxAnimator = MainGame.transform.Find("AllGameObject/GiftBoxEffect/liwuhe").GetComponent<Animator>();
+					AnimatorStateInfo giftBoxState = giftBoxAnimator.GetCurrentAnimatorStateInfo(0);
 					_GameData.GetComponent<AudioController>().PlayGameSound(3);
-					if (currentAnimatorStateInfo.IsName("giftboxidle"))
+					if (giftBoxState.IsName("giftboxidle"))
 					{
-						component2.Play("giftboxtouch");
+						giftBoxAnimator.Play("giftboxtouch");
 						_GameData.GetComponent<AudioController>().PlayGameSound(32);
 						Invoke("showtimerewardeffect", 1f);
 						CatAnimaStep = 11;
@@ -1190,12 +1183,12 @@ public class CatController : MonoBehaviour
 				ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 				if (Physics.Raycast(ray, out hit, float.PositiveInfinity) && hit.collider.name == "GiftBox")
 				{
-					Animator component3 = MainGame.transform.Find("AllGameObject/GiftBoxEffect/liwuhe").GetComponent<Animator>();
-					AnimatorStateInfo currentAnimatorStateInfo2 = component3.GetCurrentAnimatorStateInfo(0);
+					Animator giftBoxAnimator = MainGame.transform.Find("AllGameObject/GiftBoxEffect/liwuhe").GetComponent<Animator>();
+					AnimatorStateInfo giftBoxState = giftBoxAnimator.GetCurrentAnimatorStateInfo(0);
 					_GameData.GetComponent<AudioController>().PlayGameSound(3);
-					if (currentAnimatorStateInfo2.IsName("giftboxidle"))
+					if (giftBoxState.IsName("giftboxidle"))
 					{
-						component3.Play("giftboxtouch");
+						giftBoxAnimator.Play("giftboxtouch");
 						_GameData.GetComponent<AudioController>().PlayGameSound(32);
 						Invoke("showtimerewardeffect", 1f);
 						CatAnimaStep = 11;
@@ -1391,12 +1384,12 @@ public class CatController : MonoBehaviour
 						break;
 					case "lvflower":
 					{
-						Animator component10 = MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").GetComponent<Animator>();
-						if (component10.GetCurrentAnimatorStateInfo(0).IsName("Flower"))
+						Animator flowerAnimator = MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").GetComponent<Animator>();
+						if (flowerAnimator.GetCurrentAnimatorStateInfo(0).IsName("Flower"))
 						{
 							return;
 						}
-						component10.Play("Flower");
+						flowerAnimator.Play("Flower");
 						_GameData.GetComponent<AnimationController>().play("PlayFlower");
 						CatStateAnima = 103;
 						break;
@@ -1562,9 +1555,9 @@ public class CatController : MonoBehaviour
 							if (_GameData.GetComponent<AnimationController>().isIdle())
 							{
 								_GameData.GetComponent<AnimationController>().play("TouchLeftFoot");
-								for (int num = 0; num < gameroot.cur_tasks.Count; num++)
+								for (int i = 0; i < gameroot.cur_tasks.Count; i++)
 								{
-									gameroot.cur_tasks[num].GetComponent<TaskItem>().IsFinish(6);
+									gameroot.cur_tasks[i].GetComponent<TaskItem>().IsFinish(6);
 								}
 							}
 						}
@@ -1579,9 +1572,9 @@ public class CatController : MonoBehaviour
 							if (_GameData.GetComponent<AnimationController>().isIdle())
 							{
 								_GameData.GetComponent<AnimationController>().play("TouchRightFoot");
-								for (int num2 = 0; num2 < gameroot.cur_tasks.Count; num2++)
+								for (int i = 0; i < gameroot.cur_tasks.Count; i++)
 								{
-									gameroot.cur_tasks[num2].GetComponent<TaskItem>().IsFinish(6);
+									gameroot.cur_tasks[i].GetComponent<TaskItem>().IsFinish(6);
 								}
 							}
 						}
@@ -1596,9 +1589,9 @@ public class CatController : MonoBehaviour
 							if (_GameData.GetComponent<AnimationController>().isIdle())
 							{
 								_GameData.GetComponent<AnimationController>().play("touchtail");
-								for (int num3 = 0; num3 < gameroot.cur_tasks.Count; num3++)
+								for (int i = 0; i < gameroot.cur_tasks.Count; i++)
 								{
-									gameroot.cur_tasks[num3].GetComponent<TaskItem>().IsFinish(6);
+									gameroot.cur_tasks[i].GetComponent<TaskItem>().IsFinish(6);
 								}
 							}
 						}
@@ -1613,9 +1606,9 @@ public class CatController : MonoBehaviour
 							if (_GameData.GetComponent<AnimationController>().isIdle())
 							{
 								_GameData.GetComponent<AnimationController>().play("touchbody");
-								for (int num4 = 0; num4 < gameroot.cur_tasks.Count; num4++)
+								for (int i = 0; i < gameroot.cur_tasks.Count; i++)
 								{
-									gameroot.cur_tasks[num4].GetComponent<TaskItem>().IsFinish(6);
+									gameroot.cur_tasks[i].GetComponent<TaskItem>().IsFinish(6);
 								}
 							}
 						}
@@ -1630,17 +1623,17 @@ public class CatController : MonoBehaviour
 						break;
 					case "bingjilinji":
 					{
-						Animator component17 = MainGame.transform.Find("AllGameObject/eat_room/chufang/bingjilinji").GetComponent<Animator>();
-						component17.Play("CreatIceCream");
+						Animator iceCreamAnimator = MainGame.transform.Find("AllGameObject/eat_room/chufang/bingjilinji").GetComponent<Animator>();
+						iceCreamAnimator.Play("CreatIceCream");
 						_GameData.GetComponent<AudioController>().PlayGameSound(22);
 						break;
 					}
 					case "zhazhiji":
 					{
 						CatStateAnima = 103;
-						Animator component16 = MainGame.transform.Find("AllGameObject/eat_room/chufang/zhazhiji").GetComponent<Animator>();
+						Animator juicerAnimator = MainGame.transform.Find("AllGameObject/eat_room/chufang/zhazhiji").GetComponent<Animator>();
 						_GameData.GetComponent<AudioController>().PlayGameSound(27);
-						component16.Play("Take 001");
+						juicerAnimator.Play("Take 001");
 						_GameData.GetComponent<AnimationController>().play("LookZha");
 						break;
 					}
@@ -1675,8 +1668,8 @@ public class CatController : MonoBehaviour
 				else if (tarPosition.x != box.transform.position.x || tarPosition.z != box.transform.position.z)
 				{
 					box.transform.position = Vector3.MoveTowards(box.transform.position, tarPosition, 0.01f);
-					float magnitude4 = (box.transform.position - tarPosition).magnitude;
-					if (magnitude4 > -0.2f && magnitude4 < 0.2f)
+					float distance = (box.transform.position - tarPosition).magnitude;
+					if (distance > -0.2f && distance < 0.2f)
 					{
 						box.transform.position = tarPosition;
 					}
@@ -1713,15 +1706,15 @@ public class CatController : MonoBehaviour
 		// The ball follows an arc: both ends are taken relative to a centre 3 units below their
 		// midpoint, slerped, then shifted back. For example, ball (0,0.3,0.6) to next (0,0.25,-2)
 		// gives centre (0,-2.725,-0.7).
-		Vector3 vector = (ball.transform.position + play_next_position) * 0.5f;
-		vector -= new Vector3(0f, 3f, 0f);
-		Vector3 from = ball.transform.position - vector;
-		Vector3 to = play_next_position - vector;
+		Vector3 arcCentre = (ball.transform.position + play_next_position) * 0.5f;
+		arcCentre -= new Vector3(0f, 3f, 0f);
+		Vector3 from = ball.transform.position - arcCentre;
+		Vector3 to = play_next_position - arcCentre;
 		// Slerp's t is Time.deltaTime*0.8 each frame, not a running fraction, so the ball eases
 		// toward play_next_position and only gets close to it over many frames. At 60 fps it
 		// covers about 1.3% of the remaining angle per frame.
 		ball.transform.position = Vector3.Slerp(from, to, Time.deltaTime * 0.8f);
-		ball.transform.position += vector;
+		ball.transform.position += arcCentre;
 	}
 
 	private void CameraRotateToLookAt(Vector3 target, float rotateSpeed)
@@ -1729,11 +1722,11 @@ public class CatController : MonoBehaviour
 		// The cross product's y sign gives the turn direction, and the dot product is positive
 		// only when the target is in front. The cat snaps to face the target once it is nearly
 		// aligned and ahead.
-		Vector3 vector = Vector3.Cross(box.transform.forward, target - box.transform.position);
-		float num = Vector3.Dot(box.transform.forward, target - box.transform.position);
-		box.transform.Rotate(vector, Time.deltaTime * rotateSpeed, Space.Self);
+		Vector3 axis = Vector3.Cross(box.transform.forward, target - box.transform.position);
+		float facing = Vector3.Dot(box.transform.forward, target - box.transform.position);
+		box.transform.Rotate(axis, Time.deltaTime * rotateSpeed, Space.Self);
 		lookattime += 1f * Time.deltaTime;
-		if (vector.y < 0.4f && vector.y > -0.4f && num > 0f)
+		if (axis.y < 0.4f && axis.y > -0.4f && facing > 0f)
 		{
 			box.transform.LookAt(target);
 			cat_round = false;
@@ -1763,32 +1756,32 @@ public class CatController : MonoBehaviour
 
 	private void ClearHeadPaoPao()
 	{
-		foreach (Transform item in PaoPao.transform)
+		foreach (Transform bubble in PaoPao.transform)
 		{
-			item.gameObject.GetComponent<bathepaomo>().ClearPaoPao();
+			bubble.gameObject.GetComponent<bathepaomo>().ClearPaoPao();
 		}
 	}
 
 	public void ClearAllPaoPao()
 	{
-		foreach (Transform item in PaoPao.transform)
+		foreach (Transform bubble in PaoPao.transform)
 		{
-			item.gameObject.GetComponent<bathepaomo>().DestroyPaoPao();
+			bubble.gameObject.GetComponent<bathepaomo>().DestroyPaoPao();
 		}
-		foreach (Transform item2 in PaoPao1.transform)
+		foreach (Transform bubble in PaoPao1.transform)
 		{
-			item2.gameObject.GetComponent<bathepaomo>().DestroyPaoPao();
+			bubble.gameObject.GetComponent<bathepaomo>().DestroyPaoPao();
 		}
 	}
 
 	public void TouchGiftBox()
 	{
-		Animator component = MainGame.transform.Find("AllGameObject/GiftBoxEffect/liwuhe").GetComponent<Animator>();
-		AnimatorStateInfo currentAnimatorStateInfo = component.GetCurrentAnimatorStateInfo(0);
+		Animator giftBoxAnimator = MainGame.transform.Find("AllGameObject/GiftBoxEffect/liwuhe").GetComponent<Animator>();
+		AnimatorStateInfo giftBoxState = giftBoxAnimator.GetCurrentAnimatorStateInfo(0);
 		_GameData.GetComponent<AudioController>().PlayGameSound(3);
-		if (currentAnimatorStateInfo.IsName("giftboxidle"))
+		if (giftBoxState.IsName("giftboxidle"))
 		{
-			component.Play("giftboxtouch");
+			giftBoxAnimator.Play("giftboxtouch");
 			_GameData.GetComponent<AudioController>().PlayGameSound(32);
 			Invoke("showtimerewardeffect", 1f);
 			CatAnimaStep = 11;
@@ -1804,9 +1797,9 @@ public class CatController : MonoBehaviour
 			if (bedplayid == 0)
 			{
 				_GameData.GetComponent<AnimationController>().play("Action75");
-				Animator component = GameObject.Find("MainGame").transform.Find("AllGameObject/sleep_room/woshi/2DCat_woshi_beizi1").GetComponent<Animator>();
-				component.Play("zhentou", -1, 0f);
-				component.Update(0f);
+				Animator quiltAnimator = GameObject.Find("MainGame").transform.Find("AllGameObject/sleep_room/woshi/2DCat_woshi_beizi1").GetComponent<Animator>();
+				quiltAnimator.Play("zhentou", -1, 0f);
+				quiltAnimator.Update(0f);
 				bedplayid = 1;
 			}
 			else
