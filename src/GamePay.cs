@@ -262,10 +262,10 @@ public class GamePay : MonoBehaviour
         {
             if (str != string.Empty)
             {
-                int Q1 = Convert.ToInt32(str);
-                if (Q1 > 0)
+                int gold = Convert.ToInt32(str);
+                if (gold > 0)
                 {
-                    GameObject.Find("GameData").GetComponent<GameRoot>().ShowGotGoldBox(Q1, 0);
+                    GameObject.Find("GameData").GetComponent<GameRoot>().ShowGotGoldBox(gold, 0);
                 }
             }
 

@@ -39,11 +39,11 @@ public partial class GameRoot : MonoBehaviour {
         string[] getitems=buffer.Split('&');
     }
     private int ShowProp(int itemid) {
-        int u=0;
+        int count=0;
         if(CryptoPrefs.HasKey("cat1_items_"+itemid)) {
-            u=CryptoPrefs.GetInt("cat1_items_"+itemid);
+            count=CryptoPrefs.GetInt("cat1_items_"+itemid);
         }
-        return u;
+        return count;
     }
     //读玩具表和食物表
     public void SyncFoodItems() {

@@ -12,15 +12,15 @@ public partial class GameRoot : MonoBehaviour {
     public void restDiscount() {
         // Picks two different offer indices from 3 to Count inclusive; int Random.Range excludes
         // its upper bound, hence the +1. With Count 5, both come from {3, 4, 5}.
-        int Ran1 = UnityEngine.Random.Range(3, Res.PromotionInfos.Count + 1);
-        int Ran2 = Ran1;
+        int firstOffer = UnityEngine.Random.Range(3, Res.PromotionInfos.Count + 1);
+        int secondOffer = firstOffer;
         // Redraws until the second offer differs from the first. This needs Count of at least 4,
         // otherwise 3 is the only value and the loop never ends.
-        while (Ran2 == Ran1) {
-            Ran2 = UnityEngine.Random.Range(3, Res.PromotionInfos.Count + 1);
+        while (secondOffer == firstOffer) {
+            secondOffer = UnityEngine.Random.Range(3, Res.PromotionInfos.Count + 1);
         }
-        CryptoPrefs.SetInt("cat1_discount_one", Ran1);
-        CryptoPrefs.SetInt("cat1_discount_two", Ran2);
+        CryptoPrefs.SetInt("cat1_discount_one", firstOffer);
+        CryptoPrefs.SetInt("cat1_discount_two", secondOffer);
         // Clears both paid flags so the newly drawn offers can be bought again.
         CryptoPrefs.SetInt("cat1_discount_onepay", 0);
         CryptoPrefs.SetInt("cat1_discount_twopay", 0);
@@ -75,35 +75,35 @@ public partial class GameRoot : MonoBehaviour {
     /// indexing the empty list throws.
     /// </summary>
     void RestSignRewards() {
-        List<int> temp1 = new List<int>();
-        List<int> temp2 = new List<int>();
-        List<int> temp3 = new List<int>();
-        List<int> temp4 = new List<int>();
-        List<int> temp5 = new List<int>();
-        List<int> temp6 = new List<int>();
-        List<int> temp7 = new List<int>();
+        List<int> day1Rewards = new List<int>();
+        List<int> day2Rewards = new List<int>();
+        List<int> day3Rewards = new List<int>();
+        List<int> day4Rewards = new List<int>();
+        List<int> day5Rewards = new List<int>();
+        List<int> day6Rewards = new List<int>();
+        List<int> day7Rewards = new List<int>();
         for (int i = 0; i < Res.SignRewardInfos.Count; i++) {
             switch (Res.SignRewardInfos[i].Day) {
                 case 1:
-                    temp1.Add(i);
+                    day1Rewards.Add(i);
                     break;
                 case 2:
-                    temp2.Add(i);
+                    day2Rewards.Add(i);
                     break;
                 case 3:
-                    temp3.Add(i);
+                    day3Rewards.Add(i);
                     break;
                 case 4:
-                    temp4.Add(i);
+                    day4Rewards.Add(i);
                     break;
                 case 5:
-                    temp5.Add(i);
+                    day5Rewards.Add(i);
                     break;
                 case 6:
-                    temp6.Add(i);
+                    day6Rewards.Add(i);
                     break;
                 case 7:
-                    temp7.Add(i);
+                    day7Rewards.Add(i);
                     break;
                 // Entries whose Day is outside 1 to 7 are ignored.
                 default:
@@ -111,13 +111,13 @@ public partial class GameRoot : MonoBehaviour {
             }
         }
 
-        CryptoPrefs.SetInt("cat1_signreward_day1", temp1[UnityEngine.Random.Range(0, temp1.Count)]);
-        CryptoPrefs.SetInt("cat1_signreward_day2", temp2[UnityEngine.Random.Range(0, temp2.Count)]);
-        CryptoPrefs.SetInt("cat1_signreward_day3", temp3[UnityEngine.Random.Range(0, temp3.Count)]);
-        CryptoPrefs.SetInt("cat1_signreward_day4", temp4[UnityEngine.Random.Range(0, temp4.Count)]);
-        CryptoPrefs.SetInt("cat1_signreward_day5", temp5[UnityEngine.Random.Range(0, temp5.Count)]);
-        CryptoPrefs.SetInt("cat1_signreward_day6", temp6[UnityEngine.Random.Range(0, temp6.Count)]);
-        CryptoPrefs.SetInt("cat1_signreward_day7", temp7[UnityEngine.Random.Range(0, temp7.Count)]);
+        CryptoPrefs.SetInt("cat1_signreward_day1", day1Rewards[UnityEngine.Random.Range(0, day1Rewards.Count)]);
+        CryptoPrefs.SetInt("cat1_signreward_day2", day2Rewards[UnityEngine.Random.Range(0, day2Rewards.Count)]);
+        CryptoPrefs.SetInt("cat1_signreward_day3", day3Rewards[UnityEngine.Random.Range(0, day3Rewards.Count)]);
+        CryptoPrefs.SetInt("cat1_signreward_day4", day4Rewards[UnityEngine.Random.Range(0, day4Rewards.Count)]);
+        CryptoPrefs.SetInt("cat1_signreward_day5", day5Rewards[UnityEngine.Random.Range(0, day5Rewards.Count)]);
+        CryptoPrefs.SetInt("cat1_signreward_day6", day6Rewards[UnityEngine.Random.Range(0, day6Rewards.Count)]);
+        CryptoPrefs.SetInt("cat1_signreward_day7", day7Rewards[UnityEngine.Random.Range(0, day7Rewards.Count)]);
 
     }
     void SyncSignRewards() {
@@ -188,13 +188,13 @@ public partial class GameRoot : MonoBehaviour {
                     CryptoPrefs.SetInt("cat1_fish_time", DateTimeToStamp(System.DateTime.Now));
                     // Spawns 1 to 5 coin visuals; the number is only for show and does not depend
                     // on the amount paid.
-                    int Ran = UnityEngine.Random.Range(1, 6);
-                    for (int i = 0; i < Ran; i++) {
+                    int coins = UnityEngine.Random.Range(1, 6);
+                    for (int i = 0; i < coins; i++) {
                         float x = UnityEngine.Random.Range(0, 0.7f);
-                        GameObject ss = Instantiate(Resources.Load("jinbi")) as GameObject;
-                        ss.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
-                        ss.name = "jinbi";
-                        ss.GetComponent<gotgold>().ShowGold(new Vector3(-0.5f, 0.27f, -1.354f), new Vector3(-x, 0.066f, -1.1f)
+                        GameObject coin = Instantiate(Resources.Load("jinbi")) as GameObject;
+                        coin.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
+                        coin.name = "jinbi";
+                        coin.GetComponent<gotgold>().ShowGold(new Vector3(-0.5f, 0.27f, -1.354f), new Vector3(-x, 0.066f, -1.1f)
                         );
                         _GameData.GetComponent<AudioController>().PlayGameSound(12, 5f, false);
                     }
@@ -203,13 +203,13 @@ public partial class GameRoot : MonoBehaviour {
                 // With no stored time, the first tap always pays and starts the cooldown.
                 GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward));
                 CryptoPrefs.SetInt("cat1_fish_time", DateTimeToStamp(System.DateTime.Now));
-                int Ran = UnityEngine.Random.Range(1, 6);
-                for (int i = 0; i < Ran; i++) {
+                int coins = UnityEngine.Random.Range(1, 6);
+                for (int i = 0; i < coins; i++) {
                     float x = UnityEngine.Random.Range(0, 0.7f);
-                    GameObject ss = Instantiate(Resources.Load("jinbi")) as GameObject;
-                    ss.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
-                    ss.name = "jinbi";
-                    ss.GetComponent<gotgold>().ShowGold(new Vector3(-0.5f, 0.27f, -1.354f), new Vector3(-x, 0.066f, -1.1f)
+                    GameObject coin = Instantiate(Resources.Load("jinbi")) as GameObject;
+                    coin.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
+                    coin.name = "jinbi";
+                    coin.GetComponent<gotgold>().ShowGold(new Vector3(-0.5f, 0.27f, -1.354f), new Vector3(-x, 0.066f, -1.1f)
                     );
                     _GameData.GetComponent<AudioController>().PlayGameSound(12, 5f, false);
                 }
@@ -231,17 +231,17 @@ public partial class GameRoot : MonoBehaviour {
                 {
                     GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward));
                     CryptoPrefs.SetInt("cat1_flower_time", DateTimeToStamp(System.DateTime.Now));
-                    int Ran = UnityEngine.Random.Range(1, 6);
-                    for (int i = 0; i < Ran; i++)
+                    int coins = UnityEngine.Random.Range(1, 6);
+                    for (int i = 0; i < coins; i++)
                     {
                         float x = UnityEngine.Random.Range(0, 0.7f);
-                        GameObject ss = Instantiate(Resources.Load("jinbi")) as GameObject;
-                        ss.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
-                        ss.name = "jinbi";
+                        GameObject coin = Instantiate(Resources.Load("jinbi")) as GameObject;
+                        coin.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
+                        coin.name = "jinbi";
                         // Each coin starts at the flower's position before ShowGold moves it along
                         // its path.
-                        ss.transform.position= MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position;
-                        ss.GetComponent<gotgold>().ShowGold(new Vector3(0.065f, 0.267f, -1.354f), new Vector3(0.465f - x, 0.064f, -1.354f)
+                        coin.transform.position= MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position;
+                        coin.GetComponent<gotgold>().ShowGold(new Vector3(0.065f, 0.267f, -1.354f), new Vector3(0.465f - x, 0.064f, -1.354f)
                         );
                         _GameData.GetComponent<AudioController>().PlayGameSound(12, 5f, false);
                     }
@@ -253,15 +253,15 @@ public partial class GameRoot : MonoBehaviour {
             {
                 GotProps(Res.RewardInfos[69].Itemid, UnityEngine.Random.Range(Res.RewardInfos[69].MiniReward, Res.RewardInfos[69].MaxReward));
                 CryptoPrefs.SetInt("cat1_flower_time", DateTimeToStamp(System.DateTime.Now));
-                int Ran = UnityEngine.Random.Range(1, 6);
-                for (int i = 0; i < Ran; i++)
+                int coins = UnityEngine.Random.Range(1, 6);
+                for (int i = 0; i < coins; i++)
                 {
                     float x = UnityEngine.Random.Range(0, 0.7f);
-                    GameObject ss = Instantiate(Resources.Load("jinbi")) as GameObject;
-                    ss.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
-                    ss.name = "jinbi";
-                    ss.transform.position = MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position;
-                    ss.GetComponent<gotgold>().ShowGold(new Vector3(0.065f, 0.267f, -1.354f), new Vector3(0.465f - x, 0.064f, -1.354f)
+                    GameObject coin = Instantiate(Resources.Load("jinbi")) as GameObject;
+                    coin.transform.SetParent(MainGame.transform.Find("AllGameObject/living_room/showgold").transform);
+                    coin.name = "jinbi";
+                    coin.transform.position = MainGame.transform.Find("AllGameObject/living_room/keting/lvflower").position;
+                    coin.GetComponent<gotgold>().ShowGold(new Vector3(0.065f, 0.267f, -1.354f), new Vector3(0.465f - x, 0.064f, -1.354f)
                     );
                     _GameData.GetComponent<AudioController>().PlayGameSound(12, 5f, false);
                 }

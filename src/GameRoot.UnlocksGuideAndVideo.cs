@@ -824,12 +824,12 @@ public partial class GameRoot : MonoBehaviour
             }
             if (CryptoPrefs.GetInt("cat1_newplay_step", 0) > 20)
             {
-                TimeSpan St = DateTime.Now - onPauseTime;
+                TimeSpan away = DateTime.Now - onPauseTime;
 
                 // Whole minutes away are rounded. For example, 90.6 minutes gives 91, and a rate
                 // of 0.5 then removes 46 (45.5 rounded to the even value). Nothing here clamps the
                 // needs at 0.
-                int min = Convert.ToInt32(St.TotalMinutes);
+                int min = Convert.ToInt32(away.TotalMinutes);
 
                 Cat_Play_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Play * min);
                 Cat_Eat_Value -= Convert.ToInt32(Res.StateInfos[cur_state].Eat * min);

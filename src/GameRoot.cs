@@ -194,13 +194,12 @@ public partial class GameRoot : MonoBehaviour
 
     private void Awake()
     {
-        float a = 1f;
         // The screen's width over its height: 1920/1080 gives about 1.78, so lashenheight is
         // about 1742.
-        float b = ((float)Screen.width / Screen.height);
+        float screenRatio = (float)Screen.width / Screen.height;
         // lashenheight becomes the height of the full-screen backgrounds stretched further down,
         // with their width fixed at 1920.
-        lashenheight = 980f * b / a;
+        lashenheight = 980f * screenRatio;
         UIRoot = GameObject.Find("Canvas").transform;
         _GameData = GameObject.Find("GameData");
         cat_lv_text = UIRoot.Find("MainUI/head/lv").GetComponent<Text>();
@@ -648,8 +647,8 @@ public partial class GameRoot : MonoBehaviour
         UIRoot.Find("MainUI").gameObject.SetActive(true);
         // The floating ad icon shows only in the living room; GoToEatingRoom hides it again.
         UIRoot.Find("MainUI/SuspendAD").gameObject.SetActive(true);
-        Animator AD = MainGame.Find("AllGameObject/living_room/keting/tv_keting").GetComponent<Animator>();
-        AD.Play("Idle");
+        Animator tvAnimator = MainGame.Find("AllGameObject/living_room/keting/tv_keting").GetComponent<Animator>();
+        tvAnimator.Play("Idle");
 
     }
 
