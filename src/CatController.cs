@@ -9,9 +9,9 @@ public class CatController : MonoBehaviour
 
 	private RaycastHit hit;
 
-	private DateTime t1;
+	private DateTime lastBatheTap;
 
-	private DateTime t2;
+	private DateTime batheTap;
 
 	public GameObject PaoPao;
 
@@ -512,8 +512,8 @@ public class CatController : MonoBehaviour
 
 	public void endputfoodeffect()
 	{
-		GameObject gameObject = MainGame.transform.Find("AllGameObject/eat_room/chufang/foodtexiao").gameObject;
-		gameObject.gameObject.SetActive(false);
+		GameObject foodtexiao = MainGame.transform.Find("AllGameObject/eat_room/chufang/foodtexiao").gameObject;
+		foodtexiao.SetActive(false);
 	}
 
 	private void finishwc()
@@ -1210,16 +1210,16 @@ public class CatController : MonoBehaviour
 				{
 					if (gameroot.PaoPaoHead > 0)
 					{
-						t2 = DateTime.Now;
-						// A double tap within 300 ms clears the head foam. t1 keeps the time of
+						batheTap = DateTime.Now;
+						// A double tap within 300 ms clears the head foam. lastBatheTap keeps the time of
 						// the previous tap even when the gap is longer, so each tap starts a new
 						// window.
-						if (t2 - t1 < new TimeSpan(0, 0, 0, 0, 300))
+						if (batheTap - lastBatheTap < new TimeSpan(0, 0, 0, 0, 300))
 						{
 							_GameData.GetComponent<AnimationController>().play("ClearPaoPao");
 							Invoke("ClearHeadPaoPao", 2.2f);
 						}
-						t1 = t2;
+						lastBatheTap = batheTap;
 					}
 					else
 					{

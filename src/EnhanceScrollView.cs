@@ -213,7 +213,7 @@ public class EnhanceScrollView : MonoBehaviour
         {
             curCenterItem.SetSelectState(true);
             // The chosen cat is the centred item's list index.
-            loading_script.cat_id = (int)curCenterItem.CurveOffSetIndex;
+            loading_script.cat_id = curCenterItem.CurveOffSetIndex;
 
             for (int i = 0; i < listSortedItems.Count; ++i)
             {
