@@ -41,9 +41,9 @@ public class AudioController : MonoBehaviour {
 	public void PlayGameSound(int id,float staytime = 5f,bool isloop = false){
 		// Each call spawns a new "GameSound" instance under GameMusic, so these sounds overlap
 		// instead of cutting each other off.
-		GameObject gamesoud = Instantiate(Resources.Load("GameSound")) as GameObject;
-        gamesoud.transform.SetParent(GameObject.Find("GameMusic").transform);
-		gamesoud.GetComponent<ShowSound>().GameSoundController(id,staytime,isloop);
+		GameObject sound = Instantiate(Resources.Load("GameSound")) as GameObject;
+        sound.transform.SetParent(GameObject.Find("GameMusic").transform);
+		sound.GetComponent<ShowSound>().GameSoundController(id,staytime,isloop);
 	}
 
 	public void PlayCatSound(int id){

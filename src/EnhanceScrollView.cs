@@ -193,8 +193,8 @@ public class EnhanceScrollView : MonoBehaviour
         }
 
         float percent = mCurrentDuration / lerpDuration;
-        float hVelue = Mathf.Lerp(originHorizontalValue, curHorizontalValue, percent);
-        UpdateEnhanceScrollView(hVelue);
+        float hValue = Mathf.Lerp(originHorizontalValue, curHorizontalValue, percent);
+        UpdateEnhanceScrollView(hValue);
 
         if (mCurrentDuration >= lerpDuration)
         {

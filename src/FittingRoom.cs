@@ -11,7 +11,7 @@ public class FittingRoom : MonoBehaviour {
     Transform MainGame;
     Transform _UIRoot;
     Transform Cat;
-    GameObject fitting_foom;
+    GameObject fitting_room;
     CatController catcontro;
     GameRoot _gameroot;
     public int FitItemId;
@@ -34,7 +34,7 @@ public class FittingRoom : MonoBehaviour {
         _UIRoot = GameObject.Find("Canvas").transform; 
         catcontro = GameObject.Find("GameData").GetComponent<CatController>();
         _gameroot = GameObject.Find("GameData").GetComponent<GameRoot>();
-        fitting_foom = _UIRoot.Find("Fitting Room").gameObject;
+        fitting_room = _UIRoot.Find("Fitting Room").gameObject;
     }
     public void GotClothes()
     {

@@ -517,7 +517,7 @@ public partial class GameRoot : MonoBehaviour
         _GameData.GetComponent<ShowEffect>().ShowEffects(1, 1, count, playcount);
     }
     //Text HINT
-    private void FristOpenHint()
+    private void FirstOpenHint()
     {
         // The text hint prefab is created lazily on first use and reused by all hint methods after
         // that.
@@ -536,7 +536,7 @@ public partial class GameRoot : MonoBehaviour
 
     public void SavedPhotoHint()
     {
-        FristOpenHint();
+        FirstOpenHint();
         UIRoot.Find("TextHint").gameObject.SetActive(true);
         if (IsChinese)
         {
@@ -552,7 +552,7 @@ public partial class GameRoot : MonoBehaviour
     //no socail data
     public void FaceBookNo()
     {
-        FristOpenHint();
+        FirstOpenHint();
         UIRoot.Find("TextHint").gameObject.SetActive(true);
         if (IsChinese)
         {
@@ -626,7 +626,7 @@ public partial class GameRoot : MonoBehaviour
 
     public void GoldLess()
     {
-        FristOpenHint();
+        FirstOpenHint();
         UIRoot.Find("TextHint").gameObject.SetActive(true);
         if (IsChinese)
         {
@@ -640,7 +640,7 @@ public partial class GameRoot : MonoBehaviour
 
     public void StoneLess()
     {
-        FristOpenHint();
+        FirstOpenHint();
         UIRoot.Find("TextHint").gameObject.SetActive(true);
         if (IsChinese)
         {
@@ -655,7 +655,7 @@ public partial class GameRoot : MonoBehaviour
 
     public void PlayVideoLess()
     {
-        FristOpenHint();
+        FirstOpenHint();
         UIRoot.Find("TextHint").gameObject.SetActive(true);
         if (IsChinese)
         {

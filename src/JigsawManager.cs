@@ -7,7 +7,7 @@ public class JigsawManager : MonoBehaviour
 
     int CurPictureId;
     int TagPictureId;
-    int Jigswa_No;
+    int Jigsaw_No;
     string ColliderName;
 
     Transform _UIRoot;
@@ -39,7 +39,7 @@ public class JigsawManager : MonoBehaviour
         jigsaw_manager = _UIRoot.Find("Jigsaw").gameObject;
         // Starting at 2 means the first set_new_jigsaw picks the dog picture and switches the
         // number to 0.
-        Jigswa_No = 2;
+        Jigsaw_No = 2;
         cur_jigsaw = new List<int>();
         got_jigsaws = new List<GameObject>();
         TagJigsaw = _UIRoot.Find("Jigsaw/Jigsaw/ImageTag").GetComponent<Image>();
@@ -75,7 +75,7 @@ public class JigsawManager : MonoBehaviour
     {
         // The collider name must equal the current puzzle number, which create_piece writes into
         // each piece's name; pieces from another puzzle are ignored.
-        if (ColliderName != Jigswa_No.ToString())
+        if (ColliderName != Jigsaw_No.ToString())
         {
             return;
         }
@@ -197,20 +197,20 @@ public class JigsawManager : MonoBehaviour
     /// </summary>
     void set_new_jigsaw()
     {
-        switch (Jigswa_No)
+        switch (Jigsaw_No)
         {
             case 0:
-                Jigswa_No = 1;
+                Jigsaw_No = 1;
                 TagJigsaw.sprite = Resources.Load<Sprite>("Jigsaw/cat");
                 ShowJigsawBg.sprite = Resources.Load<Sprite>("Jigsaw/cat_bg");
                 break;
             case 1:
-                Jigswa_No = 2;
+                Jigsaw_No = 2;
                 TagJigsaw.sprite = Resources.Load<Sprite>("Jigsaw/fish");
                 ShowJigsawBg.sprite = Resources.Load<Sprite>("Jigsaw/fish_bg");
                 break;
             case 2:
-                Jigswa_No = 0;
+                Jigsaw_No = 0;
                 TagJigsaw.sprite = Resources.Load<Sprite>("Jigsaw/dog");
                 ShowJigsawBg.sprite = Resources.Load<Sprite>("Jigsaw/dog_bg");
                 break;
@@ -246,8 +246,8 @@ public class JigsawManager : MonoBehaviour
             TagPicture.transform.localScale = new Vector3(1, 1, 1);
             TagPicture.transform.localPosition = new Vector3(-674, -256, 0);
             TagPicture.transform.localRotation = new Quaternion(0, 0, 0, 0);
-            TagPicture.name = Jigswa_No.ToString();
-            switch (Jigswa_No)
+            TagPicture.name = Jigsaw_No.ToString();
+            switch (Jigsaw_No)
             {
                 case 0:
                     TagPicture.GetComponent<Image>().sprite = Resources.Load<Sprite>("Jigsaw/dog_" + TagPictureId);

@@ -60,8 +60,8 @@ public class loading : MonoBehaviour
 
 				float currentHeight = 980f;
 				float currentScale = 1f;
-				float screeScale = (float)Screen.width / Screen.height;
-				lashenheight = (currentHeight * screeScale) / currentScale;
+				float screenScale = (float)Screen.width / Screen.height;
+				lashenheight = (currentHeight * screenScale) / currentScale;
 
 				UI_root.Find ("Start/Bg").GetComponent<RectTransform> ().sizeDelta = new Vector2 (1920, lashenheight);
 				UI_root.Find ("Select/Bg").GetComponent<RectTransform> ().sizeDelta = new Vector2 (1920, lashenheight);
