@@ -728,7 +728,7 @@ public class CatController : MonoBehaviour
 		_GameData.GetComponent<AnimationController>().play("idle0");
 	}
 
-	private void RestPlayBall()
+	private void ResetPlayBall()
 	{
 		CatStateAnima = 0;
 		CatAnimaStep = 0;
@@ -1145,7 +1145,7 @@ public class CatController : MonoBehaviour
 			else if (CatAnimaStep == 5 && gameroot.roomid == 4 && ToyId == 1)
 			{
 				box.transform.LookAt(new Vector3(0f, 0f, 1f));
-				RestPlayBall();
+				ResetPlayBall();
 			}
 		}
 		else if (CatStateAnima == 311)

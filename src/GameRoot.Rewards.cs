@@ -74,7 +74,7 @@ public partial class GameRoot : MonoBehaviour {
     /// Draws one random entry for each of days 1 to 7. Every day must have at least one entry, or
     /// indexing the empty list throws.
     /// </summary>
-    void RestSignRewards() {
+    void ResetSignRewards() {
         List<int> day1Rewards = new List<int>();
         List<int> day2Rewards = new List<int>();
         List<int> day3Rewards = new List<int>();
@@ -132,7 +132,7 @@ public partial class GameRoot : MonoBehaviour {
                     // After all seven days are claimed, a new set of daily rewards is drawn and
                     // the counter goes back to 0, so the next claim reads day 1.
                     if (CryptoPrefs.GetInt("cat1_signreward_got", 0) >= 7) {
-                        RestSignRewards();
+                        ResetSignRewards();
                         CryptoPrefs.SetInt("cat1_signreward_got", 0);
                     }
                     IsGetSign = true;

@@ -131,7 +131,7 @@ public class JigsawManager : MonoBehaviour
                 }
                 GetComponent<AudioController>().PlayGameSound(75, 5.0f);
                 JigsawCount++;
-                ShowNextButten();
+                ShowNextButton();
             }
             else
             {
@@ -147,7 +147,7 @@ public class JigsawManager : MonoBehaviour
         }
     }
 
-    void ShowNextButten()
+    void ShowNextButton()
     {
         Finish_btn.gameObject.SetActive(true);
         // The Next button is hidden from the third finished picture on, so one session holds at
